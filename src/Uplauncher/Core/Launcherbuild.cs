@@ -1,0 +1,11 @@
+namespace ObroNo.Uplauncher.Core
+{
+    /// <summary>
+    /// Packed is the default value of this enum.
+    /// </summary>
+    public enum Launcherbuild
+    {
+        Packed,
+        Unpacked
+    }
+}

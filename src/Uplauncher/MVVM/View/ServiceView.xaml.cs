@@ -1,0 +1,313 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Threading.Tasks;
+using ObroNo.Uplauncher.Core;
+using ObroNo.Uplauncher.Core.Launcherdatabase;
+using ObroNo.Uplauncher.Properties;
+
+
+namespace ObroNo.Uplauncher.MVVM.View
+{
+    /// <summary>
+    /// Interaktionslogik für ServiceView.xaml
+    /// </summary>
+    public partial class ServiceView : UserControl
+    {
+        public ServiceView()
+        {
+            InitializeComponent();
+
+            //Load Last Username
+            Accountname.Text = Database.p2Database.Usersettings.Accountname;
+
+            Onlogin(null, null);
+
+            //Add events for Login UI
+            Accountpassword.TextChanged += OnPasswd;
+            Accountname.TextChanged += OnName;
+
+
+            OnLogged();
+        }
+
+        private void OnName(object sender, TextChangedEventArgs e)
+        {
+            Database.p2Database.Usersettings.Accountname = e.OriginalSource.ToString().Replace("System.Windows.Controls.TextBox: ", "");
+        }
+        private void OnPasswd(object sender, TextChangedEventArgs e)
+        {
+            Database.p2Database.Usersettings.Accountpassword = e.OriginalSource.ToString().Replace("System.Windows.Controls.TextBox: ", "");
+        }
+
+        private void EnableTrace(object sender, RoutedEventArgs e)
+        {
+            BackgroundWorker.DeepLogging = ((CheckBox)e.Source).IsChecked.GetValueOrDefault();
+        }
+
+        private void Onlogin(object sender, RoutedEventArgs e)
+        {
+
+            //Check if already Logged
+            if (!BackgroundWorker.CloudLogged)
+            {
+                try
+                {
+                    using (WebClient wc2 = new WebClient())
+                    {
+                        wc2.Headers.Add("User-Agent", "Cloud Login");
+                        String Login = "https://cdn.savecloud.example/Requests/login.php?u=" + Database.p2Database.Usersettings.Accountname + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
+                        if (wc2.DownloadString(Login) == "Logged")
+                        {
+                            //Download Savegame Infos
+                            var wc = new WebClient();
+                            wc.Headers.Add("User-Agent", "Savegameinfo");
+                            String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Database.p2Database.Usersettings.Accountname + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
+
+                            BackgroundWorker.CloudResult = wc.DownloadString(SaveInfo);
+                            BackgroundWorker.CloudLogged = true;
+
+                        }
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    Log.Print("Failed Login on Cloud: " + ex.Message);
+                }
+                OnLogged();
+
+
+            }
+
+
+        }
+
+
+        private void OnUpload(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                MainWindow.Instance.Work(true);
+
+                Task.Run(() => new Action(Uploadsave)()).ContinueWith(t =>
+                {
+                    if (t.IsFaulted)
+                    {
+                        Log.Print("Task(ServiceView.OnUpload)::IsFaulted");
+                    }
+
+                });
+
+                MainWindow.Instance.Work(false);
+                LoggedCloud.Text = " Uploading new Cloudsavegame";
+
+            }
+            catch (Exception ex)
+            {
+                Log.Print("Failed Upload Savegame: " + ex.Message);
+                MessageBox.Show("Upload failed, check the logs", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Error);
+
+            }
+        }
+        private void OnDownload(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                MainWindow.Instance.Work(true);
+                var newresult = BackgroundWorker.CloudResult.Split("|");
+
+
+                LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult[0], newresult[1]) + " Download";
+                Task.Run(() => new Action(Downloadsave)()).ContinueWith(t =>
+                {
+                    if (t.IsFaulted)
+                    {
+                        Log.Print("Task(ServiceView.OnDownload)::IsFaulted");
+                    }
+
+                });
+
+                MainWindow.Instance.Work(false);
+                var newresult1 = BackgroundWorker.CloudResult.Split("|");
+
+
+                LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult1[0], newresult1[1]);
+
+
+                MessageBox.Show("Savegame Downloadet", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Information);
+
+            }
+            catch (Exception ex)
+            {
+                Log.Print("Failed Download Savegame: " + ex.Message);
+                MessageBox.Show("Download failed, check the logs", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Error);
+
+            }
+        }
+
+
+        private void OnLogged()
+        {
+
+            if (BackgroundWorker.CloudLogged == true)
+            {
+                try
+                {
+                    var newresult = BackgroundWorker.CloudResult.Split("|");
+
+                    LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult[1]);
+                }
+                catch (Exception) { }
+
+
+                Accountpassword.Visibility = Visibility.Hidden;
+                Accountname.Visibility = Visibility.Hidden;
+                Accountpassword.IsEnabled = false;
+                Accountname.IsEnabled = false;
+
+                AccountPasswordText.Visibility = Visibility.Hidden;
+                AccountNameText.Visibility = Visibility.Hidden;
+                AccountPasswordText.IsEnabled = false;
+                AccountNameText.IsEnabled = false;
+
+                OnLoginBTN.Visibility = Visibility.Hidden;
+                OnLoginBTN.IsEnabled = false;
+
+                DownloadBTN.Visibility = Visibility.Visible;
+                DownloadBTN.IsEnabled = true;
+                UploadBTN.Visibility = Visibility.Visible;
+                UploadBTN.IsEnabled = true;
+            }
+            else
+            {
+                DownloadBTN.Visibility = Visibility.Hidden;
+                DownloadBTN.IsEnabled = false;
+                UploadBTN.Visibility = Visibility.Hidden;
+                UploadBTN.IsEnabled = false;
+
+                Accountname.IsEnabled = true;
+                Accountname.Visibility = Visibility.Visible;
+
+                LoggedCloud.Text = "Project Paradise 2 Cloud";
+            }
+
+        }
+
+        private void Uploadsave()
+        {
+
+            try
+            {
+                if (!Directory.Exists(Constans.DokumentsFolder + @"Backups/"))
+                {
+                    Directory.CreateDirectory(Constans.DokumentsFolder + @"Backups/");
+                }
+                Log.Print("Cloud Save Creating.");
+
+                ZipFile.CreateFromDirectory(Constans.SaveFolder, Constans.DokumentsFolder + @"Backups/Upload.zip");
+                WebClient myWebClient = new WebClient();
+
+                myWebClient.Headers.Add("Content-Type", "binary/octet-stream");
+
+                myWebClient.UploadFile("https://cdn.savecloud.example/Requests/Fileupload.php?u=" + Database.p2Database.Usersettings.Accountname, "POST", Constans.DokumentsFolder + @"Backups/Upload.zip");
+
+                //Delete zip file
+                File.Delete(Constans.DokumentsFolder + @"Backups/Upload.zip");
+                Log.Print("Cloud Save Uploadet.");
+
+                MessageBox.Show("Savegame Uploadet", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Information);
+
+
+                using (WebClient wc2 = new WebClient())
+                {
+                    wc2.Headers.Add("User-Agent", "Savegameinfo");
+                    String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Database.p2Database.Usersettings.Accountname + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
+
+
+                    BackgroundWorker.CloudResult = wc2.DownloadString(SaveInfo);
+                    Log.Print(BackgroundWorker.CloudResult);
+                }
+
+
+
+                Update();
+
+            }
+            catch (Exception ex)
+            {
+                Log.Print("Failed Upload Savegame: " + ex.Message);
+            }
+
+
+        }
+
+
+        public void Update()
+        {
+            if (!Dispatcher.CheckAccess()) // CheckAccess returns true if you're on the dispatcher thread
+            {
+                Dispatcher.Invoke(Update);
+                return;
+            }
+
+            OnLogged();
+        }
+        private void Downloadsave()
+        {
+            try
+            {
+                MainWindow.Instance.Work(true);
+                if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games"))
+                {
+                    MainWindow.Instance.Work(true);
+                    Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games");
+
+                    if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2"))
+                    {
+                        MainWindow.Instance.Work(true);
+                        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2");
+
+                        if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2/savegame/"))
+                        {
+                            MainWindow.Instance.Work(true);
+                            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2/savegame/");
+                        }
+                    }
+                }
+
+                MainWindow.Instance.Work(true);
+                String url = "https://cdn.savecloud.example/Requests/savegames/" + Database.p2Database.Usersettings.Accountname + "-Upload.zip";
+
+                using (WebClient wc = new WebClient())
+                {
+                    wc.DownloadFile(url, Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "/" + Database.p2Database.Usersettings.Accountname + "-Upload.zip");
+
+                    try
+                    {
+                        MainWindow.Instance.Work(true);
+                        ZipFile.ExtractToDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "/" + Database.p2Database.Usersettings.Accountname + "-Upload.zip", Constans.SaveFolder, true);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Print("Cloud Unpack Failed: " + ex.Message);
+                    }
+
+
+                }
+                Log.Print("Cloud Savegame Downloadet");
+
+            }
+            catch (Exception ex)
+            {
+                Log.Print("No Uploadet Savegame: " + ex.Message);
+            }
+
+        }
+
+    }
+}

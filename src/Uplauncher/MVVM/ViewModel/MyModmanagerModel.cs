@@ -1,0 +1,158 @@
+using ObroNo.Uplauncher.Core;
+using ObroNo.Uplauncher.Core.Launcherdatabase;
+using ObroNo.Uplauncher.Core.Launcherdatabase.Categories;
+using ObroNo.Uplauncher.Core.Modmanager;
+using ObroNo.Uplauncher.Core.PP2Mods;
+using ObroNo.Uplauncher.MVVM.Model;
+using ObroNo.Uplauncher.MVVM.View;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using IO = System.IO;
+
+namespace ObroNo.Uplauncher.MVVM.ViewModel
+{
+    /// <summary>
+    /// Static state behind the mod manager page: the slice of installed mods on the current page
+    /// and the paging counters.
+    /// </summary>
+    class MyModmanagerModel
+    {
+        /// <summary>
+        /// Raised after every uninstall attempt so views can rebuild; the sender is always null.
+        /// </summary>
+        public static EventHandler Refresh;
+        public static List<Gamemod> Usermods = new List<Gamemod>();
+        /// <summary>
+        /// MaxRow is the page size, so Page 2 with MaxRow 5 starts copying at database index 10.
+        /// </summary>
+        public static int Page = 0, MaxPage = 0, MaxRow = 5, SelectedMod = 0;
+
+        /// <summary>
+        /// Replaces Usermods with database entries from Page * MaxRow onward; an offset past the
+        /// end leaves the list empty.
+        /// </summary>
+        public static void BuildList(int Page)
+        {
+            Usermods.Clear();
+            for (int I = Page * MaxRow; I < Database.p2Database.Usermods.Count; I++)
+            {
+                if (I != MaxRow)
+                {
+                    Usermods.Add(Database.p2Database.Usermods[I]);
+                }
+            }
+        }
+      
+        /// <summary>
+        /// ModId indexes the paged Usermods list, not the database list; database entries are
+        /// matched by Name.
+        /// </summary>
+        public static void Deinstallmod(int ModId)
+        {
+            // Packed mods carry a file list that is deleted from the game directory; unpacked mods
+            // are only dropped from the database list.
+            if (Usermods[ModId].Packed)
+            {
+                Log.PrintMod("[MOD]Begin removing Packed Mod ", Usermods[ModId].Name);
+                var i = MessageBox.Show(string.Format(Properties.Resources._packeddeinstall_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                if (i.Equals(MessageBoxResult.Yes))
+                {// Deinstall Mod and Files
+                    try
+                    {
+                        if (IO.Directory.Exists(Database.p2Database.Usersettings.Gamedirectory))
+                        {
+                            for (int i2 = 0; i2 < Usermods[ModId].Files.Length; i2++)
+                            {
+                                // File paths are stored relative to the game directory;
+                                // GetFullPath resolves ".." segments so the check below sees the
+                                // real target.
+                                string modFile = IO.Path.GetFullPath(Database.p2Database.Usersettings.Gamedirectory + @"/" + Usermods[ModId].Files[i2].FilePath);
+                                // Entries resolving outside the game directory are logged and left
+                                // on disk.
+                                if (!IsInsideDirectory(Database.p2Database.Usersettings.Gamedirectory, modFile))
+                                {
+                                    Log.PrintMod("[MOD]Skip Mod File outside Game Directory: " + Usermods[ModId].Files[i2].FilePath, Usermods[ModId].Name);
+                                    continue;
+                                }
+                                if (File.Exists(modFile))
+                                {
+                                    File.Delete(modFile);
+                                    Log.PrintMod("[MOD]Remove Mod File: " + Usermods[ModId].Files[i2].FilePath, Usermods[ModId].Name);
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[ModId].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                        if (i.Equals(MessageBoxResult.Yes))
+                        {
+                            for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
+                            {
+                                if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
+                                {
+                                    Database.p2Database.Usermods.RemoveAt(i2);
+                                    Log.PrintMod("[MOD]Failed Remove Mod from List: " + Usermods[ModId].Name + " Error: " + ex.Message, Usermods[ModId].Name);
+                                }
+                            }
+                        }
+                    }
+                    // Runs after both success and failure of file deletion, so the entry leaves
+                    // the list even when some files could not be removed.
+                    for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
+                    {
+                        if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
+                        {
+                            Database.p2Database.Usermods.RemoveAt(i2);
+                            Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[ModId].Name, Usermods[ModId].Name);
+                        }
+                    }
+                    Database.SaveDatabase();
+                    MessageBox.Show(string.Format(Properties.Resources._deinstalldone_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.OK, MessageBoxImage.Information);
+                    Log.PrintMod("[MOD]Mod and Files Removed ", Usermods[ModId].Name);
+
+                }
+            }
+            else
+            {
+                Log.PrintMod("[MOD]Mod is not Packed can't remove it, User has to do it Self! ", Usermods[ModId].Name);
+                var i = MessageBox.Show(Properties.Resources._packeddeinstall_, Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (i.Equals(MessageBoxResult.Yes))
+                {// Deinstall only Mod
+                    try
+                    {
+                        for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
+                        {
+                            if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
+                            {
+                                Database.p2Database.Usermods.Remove(Database.p2Database.Usermods[i2]);
+                                Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[ModId].Name, Usermods[ModId].Name);
+                            }
+                        }
+                        MessageBox.Show(string.Format(Properties.Resources._deinstalldone_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.OK, MessageBoxImage.Information);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[ModId].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                    }
+                    Database.SaveDatabase();
+                }
+            }
+            // Fires on every path, including when the user answers No.
+            Refresh?.Invoke(null, new EventArgs());
+        }
+
+        /// <summary>
+        /// Trimming and re-adding one separator keeps "C:\Game" from matching "C:\GameOld\x", and
+        /// the directory itself never counts as inside. Case is ignored, as on Windows paths.
+        /// </summary>
+        private static bool IsInsideDirectory(string baseDirectory, string fullPath)
+        {
+            string root = IO.Path.GetFullPath(baseDirectory).TrimEnd(IO.Path.DirectorySeparatorChar, IO.Path.AltDirectorySeparatorChar) + IO.Path.DirectorySeparatorChar;
+            return fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}
