@@ -48,6 +48,14 @@ namespace ObroNo.Uplauncher.Core
             }
             Database.LoadDatabase();
             RegestryWriter.CheckKey();
+            if (Database.p2Database.Usersettings.DiscordRPC)
+            {
+                DiscordWorker.InitDiscord();
+            }
+            if (Database.p2Database.Usersettings.Autoupdatecheck)
+            {
+                DoVersionsCheck();
+            }
         }
         public static void TryForwarding()
         {

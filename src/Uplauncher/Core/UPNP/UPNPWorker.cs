@@ -18,9 +18,9 @@ namespace ObroNo.Uplauncher.Core.UPNP
         /// </summary>
         public static bool IsRunning { get; private set; } = false;
         /// <summary>
-        /// Must be assigned before InitUPNP or RemoveNat runs, since both call Add on it.
+        /// The buffered NAT log that InitUPNP, StunWorker and RemoveNat add to.
         /// </summary>
-        public static List<string> UpnPLog;
+        public static List<string> UpnPLog = new List<string>();
 
         internal static void OnStateChange(UPNPEvent e)
         {

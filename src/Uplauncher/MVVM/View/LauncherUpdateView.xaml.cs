@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using ObroNo.Uplauncher.Core;
-using ObroNo.Uplauncher.Core.Down;
 using ObroNo.Uplauncher.MVVM.ViewModel;
 
 namespace ObroNo.Uplauncher.MVVM.View
@@ -19,10 +18,10 @@ namespace ObroNo.Uplauncher.MVVM.View
             // Expected format is "version|message"; without a '|' only the version is shown and
             // the message stays empty.
             string[] xx = BackgroundWorker.VersionsNews.Split("|", StringSplitOptions.None);
-            Liveversion.Text += ": " + "1.7";
+            Localversion.Text += ": " + "1.7";
             // Appends to the XAML label text, so it relies on this constructor running once per
             // control instance.
-            Localversion.Text += ": " + xx[0];
+            Liveversion.Text += ": " + xx[0];
 
             if (xx.Length > 1)
                 LauncherMessage.Text = xx[1];

@@ -56,42 +56,40 @@ namespace ObroNo.Uplauncher.MVVM.View
 
         private void Mod1deinstall(object sender, RoutedEventArgs e)
         {
-            // SelectedMod holds the row slot on the current page (0 to 5), not the absolute index
-            // passed to Deinstallmod.
+            // SelectedMod holds the row slot on the current page (0 to 5), the same index that
+            // Deinstallmod takes into the page's Usermods list.
             MyModmanagerModel.SelectedMod = 0;
-            // Turns the row slot into an absolute mod index, slot + Page * MaxRow. For example,
-            // with MaxRow 6 and Page 2, the first row uninstalls index 12.
-            MyModmanagerModel.Deinstallmod(MyModmanagerModel.Page * MyModmanagerModel.MaxRow);
+            MyModmanagerModel.Deinstallmod(0);
         }
 
         private void Mod2deinstall(object sender, RoutedEventArgs e)
         {
             MyModmanagerModel.SelectedMod = 1;
-            MyModmanagerModel.Deinstallmod(1 + MyModmanagerModel.Page * MyModmanagerModel.MaxRow);
+            MyModmanagerModel.Deinstallmod(1);
         }
 
         private void Mod3deinstall(object sender, RoutedEventArgs e)
         {
             MyModmanagerModel.SelectedMod = 2;
-            MyModmanagerModel.Deinstallmod(2 + MyModmanagerModel.Page * MyModmanagerModel.MaxRow);
+            MyModmanagerModel.Deinstallmod(2);
         }
 
         private void Mod4deinstall(object sender, RoutedEventArgs e)
         {
             MyModmanagerModel.SelectedMod = 3;
-            MyModmanagerModel.Deinstallmod(3 + MyModmanagerModel.Page * MyModmanagerModel.MaxRow);
+            MyModmanagerModel.Deinstallmod(3);
         }
 
         private void Mod5deinstall(object sender, RoutedEventArgs e)
         {
             MyModmanagerModel.SelectedMod = 4;
-            MyModmanagerModel.Deinstallmod(4 + MyModmanagerModel.Page * MyModmanagerModel.MaxRow);
+            MyModmanagerModel.Deinstallmod(4);
         }
 
         private void Mod6deinstall(object sender, RoutedEventArgs e)
         {
             MyModmanagerModel.SelectedMod = 5;
-            MyModmanagerModel.Deinstallmod(5 + MyModmanagerModel.Page * MyModmanagerModel.MaxRow);
+            MyModmanagerModel.Deinstallmod(5);
         }
 
         private void Back(object sender, RoutedEventArgs e)

@@ -3,7 +3,6 @@
 using FontAwesome.WPF;
 using Microsoft.Win32;
 using ObroNo.Uplauncher.Core;
-using ObroNo.Uplauncher.Core.Downloader;
 using ObroNo.Uplauncher.Core.Launcherdatabase;
 using ObroNo.Uplauncher.MVVM.ViewModel;
 using ObroNo.Uplauncher.Properties;

@@ -5,7 +5,6 @@ using ObroNo.Uplauncher.MVVM.View;
 using System;
 using System.Windows;
 using System.Threading.Tasks;
-using ObroNo.Uplauncher.Core.Updater;
 
 namespace ObroNo.Uplauncher.MVVM.ViewModel
 {
@@ -16,6 +15,11 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
         /// nothing while it is null.
         /// </summary>
         public static MainViewModel Instance { get; private set; }
+
+        /// <summary>
+        /// The home screen, set by the view when it is built; null until then.
+        /// </summary>
+        public static HomeView HomeView { get; set; }
 
         public RelayCommand HomeViewCommand { get; set; }
         public RelayCommand ServiceViewCommand { get; set; }
@@ -93,6 +97,8 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
             OpenVersionsCommand = new RelayCommand(o => {
                 CurrentView = LauncherVM;
             });
+
+            OpenDebugCommand = new RelayCommand(o => CallDebugger());
 
             // Port mapping removal runs on a worker thread, and Shutdown is requested straight
             // after without waiting for it to finish.

@@ -1,7 +1,6 @@
 using ObroNo.Uplauncher.Core;
 using ObroNo.Uplauncher.Core.Launcherdatabase;
 using ObroNo.Uplauncher.Core.Launcherdatabase.Categories;
-using ObroNo.Uplauncher.Core.Modmanager;
 using ObroNo.Uplauncher.Core.PP2Mods;
 using ObroNo.Uplauncher.MVVM.Model;
 using ObroNo.Uplauncher.MVVM.View;
@@ -39,10 +38,7 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
             Usermods.Clear();
             for (int I = Page * MaxRow; I < Database.p2Database.Usermods.Count; I++)
             {
-                if (I != MaxRow)
-                {
-                    Usermods.Add(Database.p2Database.Usermods[I]);
-                }
+                Usermods.Add(Database.p2Database.Usermods[I]);
             }
         }
       
@@ -64,7 +60,7 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                     {
                         if (IO.Directory.Exists(Database.p2Database.Usersettings.Gamedirectory))
                         {
-                            for (int i2 = 0; i2 < Usermods[ModId].Files.Length; i2++)
+                            for (int i2 = 0; i2 < Usermods[ModId].Files.Count; i2++)
                             {
                                 // File paths are stored relative to the game directory;
                                 // GetFullPath resolves ".." segments so the check below sees the

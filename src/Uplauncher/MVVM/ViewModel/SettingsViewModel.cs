@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using ObroNo.Uplauncher.Core;
 using ObroNo.Uplauncher.Core.Launcherdatabase;
 using ObroNo.Uplauncher.Core.Launcherdatabase.Categories;
-using ObroNo.Uplauncher.Core.Web;
 using ObroNo.Uplauncher.MVVM.View;
 using MessageBox = System.Windows.MessageBox;
 

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using ObroNo.Uplauncher.Core.Launcherdatabase;
+using ObroNo.Uplauncher.Properties;
+using ObroNo.Uplauncher.Web;
+
+namespace ObroNo.Uplauncher.Core.Gameupdate
+{
+    /// <summary>
+    /// The game files that Filecheck found missing or broken, and their download from the update
+    /// server folder that holds Update.json.
+    /// </summary>
+    class Updateloader
+    {
+        public static List<(string Path, string Name, string Serverpath)> UpdateFile = new();
+
+        /// <summary>
+        /// path is relative to the game folder, serverpath to the update server folder.
+        /// </summary>
+        public static void AddFile(string path, string name, string serverpath)
+        {
+            UpdateFile.Add((path, name, serverpath));
+        }
+
+        /// <summary>
+        /// Creates the folders of Filecheck.Live under the game folder, then downloads the queue
+        /// and empties it. A file that fails is logged and reported, and the others go on.
+        /// </summary>
+        public static void CreateDirs()
+        {
+            string gamedirectory = Database.p2Database.Usersettings.Gamedirectory + "/";
+            try
+            {
+                foreach (var directory in Filecheck.Live.Directorys ?? Array.Empty<string>())
+                {
+                    Directory.CreateDirectory(gamedirectory + directory);
+                    Filecheck.OnStateChange(string.Format(Resources._createdir_, directory), 3);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Print("[UPDATER]Failed create Directorys: " + ex.Message);
+                Filecheck.OnStateChange(string.Format(Resources._failedcheck_, ex.Message), 2);
+            }
+
+            int total = UpdateFile.Count;
+            var stopwatch = Stopwatch.StartNew();
+            long loaded = 0;
+            using var client = new WebConnection();
+            client.Headers.Add("User-Agent", "Launcher Game Updater");
+            for (var i = 0; i < total; i++)
+            {
+                var file = UpdateFile[i];
+                Filecheck.OnStateChange(string.Format(Resources._download_, file.Name), 0);
+                try
+                {
+                    string target = gamedirectory + file.Path;
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    client.DownloadFile(WebRequest.Updateserver + file.Serverpath, target);
+                    loaded += new FileInfo(target).Length;
+                    Filecheck.OnStateChange(file.Name + " ◄ " + Resources._downloadcomplete_, 1);
+                }
+                catch (Exception ex)
+                {
+                    Log.Print("[UPDATER]Failed Download: " + file.Name + " (" + ex.Message + ")");
+                    Filecheck.OnStateChange(string.Format(Resources._failedcheck_, file.Name + ": " + ex.Message), 2);
+                }
+                Filecheck.OnDownloadChange($"{i + 1}/{total}", total, i + 1, file.Name, Speed(loaded, stopwatch.Elapsed.TotalSeconds));
+            }
+            UpdateFile.Clear();
+            Filecheck.OnStateChange(Resources._downloadfinshed_, 1);
+            MainWindow.Instance.Work(false);
+        }
+
+        private static string Speed(long bytes, double seconds)
+        {
+            double perSecond = seconds > 0 ? bytes / seconds : 0;
+            string[] Suffix = { "B/s", "KB/s", "MB/s", "GB/s" };
+            int i = 0;
+            for (; i < Suffix.Length - 1 && perSecond >= 1024; i++)
+            {
+                perSecond /= 1024;
+            }
+            return String.Format("{0:0.##} {1}", perSecond, Suffix[i]);
+        }
+    }
+}
