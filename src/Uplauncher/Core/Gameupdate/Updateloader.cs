@@ -65,7 +65,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
                 catch (Exception ex)
                 {
                     Log.Print("[UPDATER]Failed Download: " + file.Name + " (" + ex.Message + ")");
-                    Filecheck.OnStateChange(string.Format(Resources._failedcheck_, file.Name + ": " + ex.Message), 2);
+                    Filecheck.OnStateChange(file.Name + " ◄ Failed: " + ex.Message, 2);
                 }
                 Filecheck.OnDownloadChange($"{i + 1}/{total}", total, i + 1, file.Name, Speed(loaded, stopwatch.Elapsed.TotalSeconds));
             }
