@@ -43,7 +43,7 @@ namespace ObroNo.Uplauncher.Core
 
         public static void PrintMod(string message, string modname)
         {
-            Write(Launcherlog, "[" + modname + "]" + message);
+            Print(message, modname);
         }
 
         public static void PrintNat(string message)

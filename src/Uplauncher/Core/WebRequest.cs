@@ -20,25 +20,30 @@ namespace ObroNo.Uplauncher.Core
         /// </summary>
         public static string GetLauncherversion()
         {
-            using var client = new WebConnection();
-            client.Headers.Add("User-Agent", "Launcher Version Reader");
-            return client.DownloadString(Updateserver + "version.txt");
+            return DownloadString("version.txt", "Launcher Version Reader");
         }
 
-        public static string GetNews()
+        public static void GetNews()
         {
             try
             {
-                using var client = new WebConnection();
-                client.Headers.Add("User-Agent", "Launcher News Reader");
-                News = client.DownloadString(Updateserver + "news.txt");
+                News = DownloadString("news.txt", "Launcher News Reader");
             }
             catch (Exception ex)
             {
                 Log.Print("Failed Load News: " + ex.Message);
                 News = "";
             }
-            return News;
+        }
+
+        /// <summary>
+        /// The text of a file in the update server folder. A failed request throws.
+        /// </summary>
+        internal static string DownloadString(string file, string userAgent)
+        {
+            using var client = new WebConnection();
+            client.Headers.Add("User-Agent", userAgent);
+            return client.DownloadString(Updateserver + file);
         }
     }
 }

@@ -286,7 +286,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
             return FormatBytes(f.Length);
         }
 
-        private static string FormatBytes(long bytes)
+        internal static string FormatBytes(long bytes)
         {
             string[] Suffix = { "B", "KB", "MB", "GB", "TB" };
             int i;

@@ -67,23 +67,12 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
                     Log.Print("[UPDATER]Failed Download: " + file.Name + " (" + ex.Message + ")");
                     Filecheck.OnStateChange(file.Name + " ◄ Failed: " + ex.Message, 2);
                 }
-                Filecheck.OnDownloadChange($"{i + 1}/{total}", total, i + 1, file.Name, Speed(loaded, stopwatch.Elapsed.TotalSeconds));
+                double seconds = stopwatch.Elapsed.TotalSeconds;
+                Filecheck.OnDownloadChange($"{i + 1}/{total}", total, i + 1, file.Name, Filecheck.FormatBytes(seconds > 0 ? (long)(loaded / seconds) : 0) + "/s");
             }
             UpdateFile.Clear();
             Filecheck.OnStateChange(Resources._downloadfinshed_, 1);
             MainWindow.Instance.Work(false);
-        }
-
-        private static string Speed(long bytes, double seconds)
-        {
-            double perSecond = seconds > 0 ? bytes / seconds : 0;
-            string[] Suffix = { "B/s", "KB/s", "MB/s", "GB/s" };
-            int i = 0;
-            for (; i < Suffix.Length - 1 && perSecond >= 1024; i++)
-            {
-                perSecond /= 1024;
-            }
-            return String.Format("{0:0.##} {1}", perSecond, Suffix[i]);
         }
     }
 }

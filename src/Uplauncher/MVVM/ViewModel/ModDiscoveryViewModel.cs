@@ -1,6 +1,5 @@
 using ObroNo.Uplauncher.Core;
 using ObroNo.Uplauncher.Core.PP2Mods;
-using ObroNo.Uplauncher.Web;
 using Newtonsoft.Json;
 
 namespace ObroNo.Uplauncher.MVVM.ViewModel
@@ -20,9 +19,7 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
         /// </summary>
         public static Root GetMods()
         {
-            using var client = new WebConnection();
-            client.Headers.Add("User-Agent", "Launcher Mod Browser");
-            return JsonConvert.DeserializeObject<Root>(client.DownloadString(WebRequest.Updateserver + "Mods.json")) ?? new Root();
+            return JsonConvert.DeserializeObject<Root>(WebRequest.DownloadString("Mods.json", "Launcher Mod Browser")) ?? new Root();
         }
     }
 }
