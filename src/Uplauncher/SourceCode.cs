@@ -210,7 +210,7 @@ namespace ObroNo.Uplauncher.MVVM.View {
                 this.SetReceiving(false);
             }
             if (debuginfo.Status.Equals(Core.Debug.Status.Clear)) {
-                this.PrintMessage(debuginfo.Message, false);
+                this.PrintMessage(debuginfo.Message, true);
                 this.SetReceiving(false);
             }
             if (debuginfo.Status.Equals(Core.Debug.Status.Disconnected)) {

@@ -118,6 +118,29 @@ namespace ObroNo.Uplauncher.Tests
         }
 
         [Fact]
+        public void Init_LoadsTheSavedDatabase_StartsDiscordOnce_AndShowsTheHomeView()
+        {
+            Database.p2Database = new PP2Database();
+            Database.p2Database.Usersettings.Gamedirectory = "/games/started";
+            Database.p2Database.Usersettings.DiscordRPC = true;
+            Database.p2Database.Usersettings.Autoupdatecheck = true;
+            Database.SaveDatabase();
+            Database.p2Database = new PP2Database();
+            Log.Initlog();
+            var main = new MainViewModel();
+            main.SettingsViewCommand.Execute(null);
+
+            BackgroundWorker.Init();
+
+            Assert.Null(BackgroundWorker.VersionsNews);
+            Assert.Equal("/games/started", Database.p2Database.Usersettings.Gamedirectory);
+            Assert.Same(main.HomeVM, main.CurrentView);
+            TestSetup.WaitFor(() => File.ReadAllText(Launcherlog).Contains("[RPC]Set RPC: " + Resources._rpcstarted_));
+            System.Threading.Thread.Sleep(2000);
+            Assert.Single(File.ReadAllLines(Launcherlog), l => l.Contains("[RPC]Init Discord RPC"));
+        }
+
+        [Fact]
         public void RunGame_RefusesAnEmptyExePath()
         {
             Database.p2Database.Usersettings.ExePath = "";
@@ -184,7 +207,7 @@ namespace ObroNo.Uplauncher.Tests
             lock (events)
             {
                 Assert.Equal(new[] { "Race started" }, events.Where(e => e.Status == Status.Message).Select(e => e.Message));
-                Assert.Contains(events, e => e.Status == Status.Connected);
+                Assert.True(events.Single(e => e.Status == Status.Connected).Isconnected);
                 Assert.Equal(Resources._clear_, events.Single(e => e.Status == Status.Clear).Message);
             }
         }

@@ -9,16 +9,16 @@ namespace ObroNo.Uplauncher.Tests
     public class ModTests
     {
         [Fact]
-        public void BuildList_StartsThePageAtPageTimesMaxRow_AndAPagePastTheEndIsEmpty()
+        public void BuildList_PagesInSixes_AndAPagePastTheEndIsEmpty()
         {
             Database.p2Database = new PP2Database();
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < 13; i++)
             {
                 Database.p2Database.Usermods.Add(new Gamemod { Name = "Mod" + i });
             }
 
             MyModmanagerModel.BuildList(1);
-            Assert.Equal(Enumerable.Range(MyModmanagerModel.MaxRow, 12 - MyModmanagerModel.MaxRow).Select(i => "Mod" + i),
+            Assert.Equal(Enumerable.Range(6, 7).Select(i => "Mod" + i),
                 MyModmanagerModel.Usermods.Select(m => m.Name));
 
             MyModmanagerModel.BuildList(3);

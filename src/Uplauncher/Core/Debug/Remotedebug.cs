@@ -86,10 +86,10 @@ namespace ObroNo.Uplauncher.Core.Debug
                         // only after this one ends.
                         var Client = tcpListener.AcceptTcpClient();
                         var streamfromGame = Client.GetStream();
+                        Isconnected = true;
                         OnStateChange(Properties.Resources._gameconnected_, Status.Connected);
                         using (BinaryReader reader = new BinaryReader(streamfromGame, Encoding.ASCII))
                         {
-                            Isconnected = true;
                             var charBuffer = new List<char>();
                             // An open network stream keeps CanRead true, so a game that closes the
                             // connection normally ends this loop through EndOfStreamException.

@@ -22,7 +22,6 @@ namespace ObroNo.Uplauncher.Core.Discord
                 IsBackground = true
             };
             discordThread.Start();
-            OnStart();
         }
 
         public static void OnStart()

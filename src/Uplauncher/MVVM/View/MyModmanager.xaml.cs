@@ -108,7 +108,7 @@ namespace ObroNo.Uplauncher.MVVM.View
             for (int i = 0; i < MyModmanagerModel.Usermods.Count; i++)
                 BuildList(i);
             // The label shows the page number 1-based. Page 0 shows as "-1/…-".
-            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + (MyModmanagerModel.Usermods.Count / 6 + 1) + "-";
+            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + (ModInfoViewModel.Totalmods / 6 + 1) + "-";
         }
 
         private void Lastpage(object sender, RoutedEventArgs e)
@@ -122,7 +122,7 @@ namespace ObroNo.Uplauncher.MVVM.View
             MyModmanagerModel.BuildList(MyModmanagerModel.Page);
             for (int i = 0; i < MyModmanagerModel.Usermods.Count; i++)
                 BuildList(i);
-            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + (MyModmanagerModel.Usermods.Count / 6 + 1) + "-";
+            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + (ModInfoViewModel.Totalmods / 6 + 1) + "-";
         }
 
         /// <summary>

@@ -25,9 +25,9 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
         public static EventHandler Refresh;
         public static List<Gamemod> Usermods = new List<Gamemod>();
         /// <summary>
-        /// MaxRow is the page size, so Page 2 with MaxRow 5 starts copying at database index 10.
+        /// MaxRow is the page size, so Page 2 with MaxRow 6 starts copying at database index 12.
         /// </summary>
-        public static int Page = 0, MaxPage = 0, MaxRow = 5, SelectedMod = 0;
+        public static int Page = 0, MaxPage = 0, MaxRow = 6, SelectedMod = 0;
 
         /// <summary>
         /// Replaces Usermods with database entries from Page * MaxRow onward; an offset past the
