@@ -189,8 +189,9 @@ namespace ObroNo.Uplauncher.MVVM.View {
             this.InitializeComponent();
             this.SetBasescreen();
             // Subscribe before enabling, so no message raised once debugging is on is missed. The
-            // static event keeps a reference to this view.
+            // event is static, so a view that leaves the window lets go of it.
             TelnetDebug.OnGetmessage += this.Onmessage;
+            this.Unloaded += (s, e) => TelnetDebug.OnGetmessage -= this.Onmessage;
             TelnetDebug.EnableDebug();
         }
 

@@ -153,8 +153,6 @@ namespace ObroNo.Uplauncher.Tests
             string gamedirectory = TestSetup.NewFolder();
             string game = Path.Combine(gamedirectory, "TestDrive2.exe");
             string arguments = Path.Combine(gamedirectory, "arguments.txt");
-            File.WriteAllText(game, "#!/bin/sh\necho \"$1\" >> \"$(dirname \"$0\")/arguments.txt\"\n");
-            File.SetUnixFileMode(game, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
             var settings = Database.p2Database.Usersettings;
             settings.Gamedirectory = gamedirectory;
             settings.ExePath = game;
@@ -163,6 +161,12 @@ namespace ObroNo.Uplauncher.Tests
             settings.Onlinemode = false;
             StunWorker.StoredResult = new Stunresult { Result = StunNetType.FullCone };
             BackgroundWorker.DeepLogging = false;
+
+            // Without the game the start fails and gives the mutex back.
+            Assert.False(BackgroundWorker.RunGame());
+            Assert.True(BackgroundWorker.CanrunThegame);
+            File.WriteAllText(game, "#!/bin/sh\necho \"$1\" >> \"$(dirname \"$0\")/arguments.txt\"\n");
+            File.SetUnixFileMode(game, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
 
             Assert.True(BackgroundWorker.RunGame());
             Assert.False(BackgroundWorker.CanrunThegame);
@@ -178,7 +182,7 @@ namespace ObroNo.Uplauncher.Tests
         }
 
         [Fact]
-        public void TelnetDebug_RaisesMessageClearAndDisconnected_AndDropsTheSpam()
+        public void TelnetDebug_RaisesMessageClearAndDisconnected_DropsTheSpam_AndOutlivesAReset()
         {
             var events = new List<Debuginfo>();
             EventHandler handler = (sender, e) => { lock (events) events.Add((Debuginfo)e); };
@@ -198,6 +202,18 @@ namespace ObroNo.Uplauncher.Tests
                     TestSetup.WaitFor(() => { lock (events) return events.Any(e => e.Status == Status.Clear); });
                 }
                 TestSetup.WaitFor(() => { lock (events) return events.Any(e => e.Status == Status.Disconnected); });
+
+                // A game that crashes resets the connection; the next game is still served.
+                using (var crashed = new TcpClient("127.0.0.1", 23))
+                {
+                    TestSetup.WaitFor(() => { lock (events) return events.Count(e => e.Status == Status.Connected) == 2; });
+                    crashed.LingerState = new LingerOption(true, 0);
+                    crashed.Client.Close();
+                }
+                using (var next = new TcpClient("127.0.0.1", 23))
+                {
+                    TestSetup.WaitFor(() => { lock (events) return events.Count(e => e.Status == Status.Connected) == 3; });
+                }
             }
             finally
             {
@@ -207,7 +223,7 @@ namespace ObroNo.Uplauncher.Tests
             lock (events)
             {
                 Assert.Equal(new[] { "Race started" }, events.Where(e => e.Status == Status.Message).Select(e => e.Message));
-                Assert.True(events.Single(e => e.Status == Status.Connected).Isconnected);
+                Assert.All(events.Where(e => e.Status == Status.Connected), e => Assert.True(e.Isconnected));
                 Assert.Equal(Resources._clear_, events.Single(e => e.Status == Status.Clear).Message);
             }
         }

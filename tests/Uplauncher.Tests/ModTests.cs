@@ -18,7 +18,7 @@ namespace ObroNo.Uplauncher.Tests
             }
 
             MyModmanagerModel.BuildList(1);
-            Assert.Equal(Enumerable.Range(6, 7).Select(i => "Mod" + i),
+            Assert.Equal(Enumerable.Range(6, 6).Select(i => "Mod" + i),
                 MyModmanagerModel.Usermods.Select(m => m.Name));
 
             MyModmanagerModel.BuildList(3);

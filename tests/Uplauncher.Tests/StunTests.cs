@@ -11,7 +11,8 @@ namespace ObroNo.Uplauncher.Tests
 {
     /// <summary>
     /// A STUN server on 127.0.0.1 with a second, "changed" address, whose answers each test sets.
-    /// Both answer from their own socket; the client matches replies by transaction id only.
+    /// Both answer from their own socket; the client matches replies by transaction id only. Unless
+    /// NoNat is set, it plays a NAT that maps the client to another port.
     /// </summary>
     sealed class StunResponder : IDisposable
     {
@@ -21,7 +22,7 @@ namespace ObroNo.Uplauncher.Tests
         public bool AnswerChangeRequests;
         public bool AnswerChanged = true;
         public bool AnswerPortChange;
-        public bool ReportSocketOwnEndPoint;
+        public bool NoNat;
         public int ChangedMappingPortOffset;
 
         public StunResponder()
@@ -48,9 +49,7 @@ namespace ObroNo.Uplauncher.Tests
                     {
                         continue;
                     }
-                    var mapped = ReportSocketOwnEndPoint
-                        ? new IPEndPoint(IPAddress.Any, client.Port)
-                        : new IPEndPoint(client.Address, client.Port + (isPrimary ? 0 : ChangedMappingPortOffset));
+                    var mapped = new IPEndPoint(client.Address, client.Port + (NoNat ? 0 : 1000) + (isPrimary ? 0 : ChangedMappingPortOffset));
                     byte[] reply = Reply(request, mapped, (IPEndPoint)changed.Client.LocalEndPoint);
                     socket.Send(reply, reply.Length, client);
                 }
@@ -124,7 +123,7 @@ namespace ObroNo.Uplauncher.Tests
             var result = client.Run();
 
             Assert.Equal(StunNetType.FullCone, result.NetType);
-            Assert.Equal(new IPEndPoint(IPAddress.Loopback, port), result.PublicEndPoint);
+            Assert.Equal(new IPEndPoint(IPAddress.Loopback, port + 1000), result.PublicEndPoint);
         }
 
         [Theory]
@@ -148,7 +147,7 @@ namespace ObroNo.Uplauncher.Tests
         [InlineData(false, StunNetType.SymmetricUdpFirewall)]
         public void Run_MappedAddressIsTheSocketsOwn_IsGradedByTestII(bool answerChangeRequests, StunNetType expected)
         {
-            using var responder = new StunResponder { ReportSocketOwnEndPoint = true, AnswerChangeRequests = answerChangeRequests };
+            using var responder = new StunResponder { NoNat = true, AnswerChangeRequests = answerChangeRequests };
             Assert.Equal(expected, Run(responder).NetType);
         }
 
@@ -157,6 +156,16 @@ namespace ObroNo.Uplauncher.Tests
         {
             using var responder = new StunResponder { AnswerChanged = false };
             Assert.Throws<Exception>(() => Run(responder));
+        }
+
+        [Fact]
+        public void Run_UnresolvableServer_Throws_AndFreesThePort()
+        {
+            var client = new StunClient("stun.invalid", 3478);
+            ushort port = FreePort();
+            Assert.True(client.Bind(port));
+            Assert.ThrowsAny<SocketException>(() => client.Run());
+            Assert.True(new StunClient("127.0.0.1", 3478).Bind(port));
         }
 
         [Fact]
@@ -181,6 +190,7 @@ namespace ObroNo.Uplauncher.Tests
 
         [Theory]
         [InlineData(StunNetType.PortRestrictedCone, "Strict:PortRestrictedCone", "Failed")]
+        [InlineData(StunNetType.Symmetric, "Strict:Symmetric", "Failed")]
         [InlineData(StunNetType.RestrictedCone, "Moderate:RestrictedCone", "Searching")]
         [InlineData(StunNetType.FullCone, "Open:FullCone", "Forwardet")]
         public void GetNatscore_ReportsTheGradeAndItsStatus(StunNetType netType, string text, string status)

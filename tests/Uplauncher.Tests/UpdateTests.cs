@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using ObroNo.Uplauncher.Core;
 using ObroNo.Uplauncher.Core.Gameupdate;
 using ObroNo.Uplauncher.Core.Launcherdatabase;
 using Xunit;
@@ -34,11 +35,18 @@ namespace ObroNo.Uplauncher.Tests
         }
 
         [Fact]
-        public void DeleteInstaller_RemovesInstallerFromTheGameFolder()
+        public void Launcherupdate_AFailedDownloadKeepsTheInstaller_AndDeleteInstallerRemovesIt()
         {
             string gamedirectory = TestSetup.NewFolder();
             File.WriteAllText(Path.Combine(gamedirectory, "installer.exe"), "replacer");
             Database.p2Database.Usersettings.Gamedirectory = gamedirectory;
+            Database.p2Database.Usersettings.Launcherlogging = true;
+            Log.Initlog();
+
+            // There is no update server here, so the download fails and nothing is unpacked.
+            Core.Launcherupdater.Launcherupdater.Runupdate();
+            TestSetup.WaitFor(() => File.ReadAllText(Constans.DokumentsFolder + "Launcher.log").Contains("Failed download the Launcher Update"));
+            Assert.True(File.Exists(Path.Combine(gamedirectory, "installer.exe")));
 
             Core.Launcherupdater.Launcherupdater.DeleteInstaller();
 

@@ -80,6 +80,7 @@ namespace ObroNo.Stunclient.StunLib
             }
             catch (System.Exception)
             {
+                Socket?.Close();
                 OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stunblocked_), Status.Failed, null));
                 return false;
             }
@@ -97,10 +98,27 @@ namespace ObroNo.Stunclient.StunLib
                 throw new ArgumentNullException("socket");
             }
 
-            // Only the first address DNS returns is used. A host that does not resolve throws
-            // here.
-            IPAddress remoteAddr = Dns.GetHostAddresses(Server)[0];
-            IPEndPoint remoteEndPoint = new IPEndPoint(remoteAddr, Port);
+            IPEndPoint remoteEndPoint, localEndPoint;
+            try
+            {
+                // Only the first address DNS returns is used. A host that does not resolve closes
+                // the socket and throws here.
+                IPAddress remoteAddr = Dns.GetHostAddresses(Server)[0];
+                remoteEndPoint = new IPEndPoint(remoteAddr, Port);
+
+                // The socket listens on every interface, so the address it sends from is the one
+                // on the route to the server; a connected UDP socket tells it without sending.
+                using (Socket route = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+                {
+                    route.Connect(remoteEndPoint);
+                    localEndPoint = new IPEndPoint(((IPEndPoint)route.LocalEndPoint).Address, ((IPEndPoint)Socket.LocalEndPoint).Port);
+                }
+            }
+            catch (System.Exception)
+            {
+                Socket.Close();
+                throw;
+            }
 
             // Each ReceiveFrom waits up to 6000 ms, on top of doTransaction's 5 s window. A
             // receive started at 4.9 s can block until about 10.9 s.
@@ -130,7 +148,7 @@ namespace ObroNo.Stunclient.StunLib
             test2.ChangeRequest = new StunChangeRequest(true, true);
 
             // is NAT used?
-            if (Socket.LocalEndPoint.Equals(response.MappedAddress))
+            if (localEndPoint.Equals(response.MappedAddress))
             {
                 // NAT not used ...
                 // ... but Server can send to us?
@@ -233,7 +251,7 @@ namespace ObroNo.Stunclient.StunLib
                 {
                     socket.SendTo(requestBytes, remoteEndPoint);
                     
-                    OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stunsend_, EndPoint, requestBytes.Length), Status.Started, null));
+                    OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stunsend_, remoteEndPoint, requestBytes.Length), Status.Started, null));
 
                     // Replies longer than 512 bytes are cut off. Parse only sees bytesReceived
                     // bytes.

@@ -169,6 +169,7 @@ namespace ObroNo.Stunclient.StunLib
                 case StunNetType.Unchecked:
                 case StunNetType.UdpBlocked:
                 case StunNetType.PortRestrictedCone:
+                case StunNetType.Symmetric:
                     result = "Strict:";
                     break;
                 
@@ -179,7 +180,6 @@ namespace ObroNo.Stunclient.StunLib
                 
                 case StunNetType.OpenInternet:
                 case StunNetType.FullCone:
-                case StunNetType.Symmetric:
                 case StunNetType.UPnPUsed:
                     result = "Open:";
                     break;
@@ -193,6 +193,7 @@ namespace ObroNo.Stunclient.StunLib
                 case StunNetType.Unchecked:
                 case StunNetType.UdpBlocked:
                 case StunNetType.PortRestrictedCone:
+                case StunNetType.Symmetric:
                     StunClient.OnStateChange(UPNPWorker.CreateEvent(result, Status.Failed, null));
                     break;
                 
@@ -203,7 +204,6 @@ namespace ObroNo.Stunclient.StunLib
                 
                 case StunNetType.OpenInternet:
                 case StunNetType.FullCone:
-                case StunNetType.Symmetric:
                 case StunNetType.UPnPUsed:
                     StunClient.OnStateChange(UPNPWorker.CreateEvent(result, Status.Forwardet, null));
                     break;

@@ -125,7 +125,7 @@ namespace ObroNo.Uplauncher.Core
                     if (string.IsNullOrEmpty(exe))
                     {
                         Log.Print("[MAIN]TestDrive2.exe not found in the Selected Directory.");
-                        return false;
+                        return CancelStart();
                     }
                     if (File.Exists(Launcherdatabase.Database.p2Database.Usersettings.Gamedirectory + @"/TestDrive2.exe"))
                     { //Check if mutex is finished (There is already a Launch active)
@@ -133,8 +133,8 @@ namespace ObroNo.Uplauncher.Core
                         {
                             ProcessStartInfo startInfo = new ProcessStartInfo(exe, Runtype[Onlinenow]);
                             startInfo.UseShellExecute = false;
-                            startInfo.RedirectStandardOutput = true;
-                            startInfo.RedirectStandardError = true;
+                            startInfo.RedirectStandardOutput = false;
+                            startInfo.RedirectStandardError = false;
                             Process gameprocess = new Process();
                             gameprocess.StartInfo = startInfo;
                             gameprocess.Start();
@@ -152,13 +152,13 @@ namespace ObroNo.Uplauncher.Core
                     }
                     else
                     {
-                        return false;
+                        return CancelStart();
                     }
                 }
                 catch (Exception ex)
                 {
                     Log.Print("Failed run TDU2: " + ex.Message);
-                    return false;
+                    return CancelStart();
                 }
             }
             catch (Exception ex)
@@ -166,6 +166,16 @@ namespace ObroNo.Uplauncher.Core
                 Log.Print("Failed Init TDU2 Game: " + ex.Message);
                 return false;
             }
+        }
+        /// <summary>
+        /// A launch that did not start the game gives its mutex back at once and re-enables the
+        /// play button.
+        /// </summary>
+        private static bool CancelStart()
+        {
+            start.Close();
+            CanrunThegame = true;
+            return false;
         }
         private static void StopMutex()
         {

@@ -142,11 +142,11 @@ namespace ObroNo.Uplauncher.Core.Debug
                         OnStateChange(Properties.Resources._gamedisconnected_, Status.Disconnected);
                         Client.Close();
                     }
-                    catch (EndOfStreamException ex)
+                    catch (IOException ex)
                     {
-                        // This exception marks a normal end of the game connection, and the loop
-                        // goes back to accept the next one. Any other exception leaves the loop
-                        // and stops the listener.
+                        // The end of the stream, or a connection the game reset, ends the game
+                        // connection, and the loop goes back to accept the next one. Any other
+                        // exception leaves the loop and stops the listener.
                         Isconnected = false;
                         Log.Print("[DBG]Failed Read Game-Telnet Debug: " + ex.Message);
                         OnStateChange(Properties.Resources._failedreadstream_, Status.Disconnected);

@@ -87,19 +87,21 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
 
         public static void Init()
         {
-            stopWatch.Start();
+            stopWatch.Restart();
             MainWindow.Instance.Work(true);
             Thread.Sleep(150);
             try
             {
                 Files = Directory.GetFiles(Database.p2Database.Usersettings.Gamedirectory + "/", "*.*", SearchOption.AllDirectories);
-                Store.Directorys = Directory.GetFiles(Database.p2Database.Usersettings.Gamedirectory + "/", " *.*", SearchOption.AllDirectories);
+                Store.Directorys = Directory.GetFiles(Database.p2Database.Usersettings.Gamedirectory + "/", "*.*", SearchOption.AllDirectories);
 
-                while (GetOnlinefile())
+                // Without the server's list there is nothing to check the files against.
+                if (!GetOnlinefile())
                 {
-                    OnStateChange(Resources._onlinefilesdone_, 3);
-                    break;
+                    MainWindow.Instance.Work(false);
+                    return;
                 }
+                OnStateChange(Resources._onlinefilesdone_, 3);
                 OnStateChange(Resources._startcheck_, 5);
                 OnProgressChange(Resources._startcheck_, Files.Length, 0, Resources._filesinit_);
                 Checkfiles(true, true);
@@ -186,7 +188,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
             }
 
             OnProgressChange(Resources._finshed_, Files.Length, Files.Length, Resources._finshed_);
-            if (Updateloader.UpdateFile.Count > 1)
+            if (Updateloader.UpdateFile.Count > 0)
             {
                 OnStateChange(string.Format(Resources._reloadfiles_, Updateloader.UpdateFile.Count), 4);
             }
@@ -242,7 +244,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
         {
             try
             {
-                var client = new WebClient();
+                using var client = new WebClient();
                 client.Headers.Add("User-Agent", "Launcher News Reader");
                 var link = "https://cdn.obrono.example/update/Update.json";
                 Live = JsonConvert.DeserializeObject<UpdateInfos>(client.DownloadString(link));

@@ -55,6 +55,13 @@ namespace ObroNo.Uplauncher.Core.Launcherupdater
         /// <param name="e"></param>
         private static void DownloadFileComplete(object sender, AsyncCompletedEventArgs e)
         {
+            // A failed or cancelled download leaves no whole archive, so nothing is unpacked and
+            // the old installer stays.
+            if (e.Error != null || e.Cancelled)
+            {
+                Log.Print("Failed download the Launcher Update: " + (e.Error?.Message ?? "cancelled"));
+                return;
+            }
             UnpackLauncher();
         }
 

@@ -133,9 +133,10 @@ namespace ObroNo.Uplauncher.Core.UPNP
         public static event EventHandler NatChange;
 
         /// <summary>
-        /// async void, so the exit caller cannot await this or observe its exceptions.
+        /// The exit caller awaits this. Every path ends by shutting the launcher down, on the UI
+        /// thread.
         /// </summary>
-        public static async void RemoveNat()
+        public static async Task RemoveNat()
         {
             MainWindow.Instance.Work(true);
             // Settings are saved before any network work, so they persist even if removing the
@@ -144,7 +145,7 @@ namespace ObroNo.Uplauncher.Core.UPNP
             if (Database.p2Database.Usersettings.UpnpWorker == false)
             {
                 Log.Print("Upnp Disabled skip");
-                System.Windows.Application.Current.Shutdown();
+                System.Windows.Application.Current.Dispatcher.Invoke(() => System.Windows.Application.Current.Shutdown());
                 return;
             }
 
@@ -212,12 +213,16 @@ namespace ObroNo.Uplauncher.Core.UPNP
                     Log.PrintNat(UpnPLog[i]);
                 }
 
-                MainWindow.Instance.Work(true);
+                MainWindow.Instance.Work(false);
 
             }
             catch (Exception ex)
             {
                 Log.Print("Failed Remove Upnp Rule, Check nat Log: " + ex.Message);
+            }
+            finally
+            {
+                System.Windows.Application.Current.Dispatcher.Invoke(() => System.Windows.Application.Current.Shutdown());
             }
         }
 

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace ObroNo.Uplauncher.MVVM.Model
 {
-    class ObservableObject
+    class ObservableObject : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler? PropertyChanged;
 

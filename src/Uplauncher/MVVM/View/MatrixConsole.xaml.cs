@@ -18,10 +18,11 @@ namespace ObroNo.Uplauncher.MVVM.View
             InitializeComponent();
 
             // Handlers are attached before the worker starts so early messages and progress are
-            // not lost.
+            // not lost. The events are static, so a view that leaves the window lets go of them.
             Filecheck.ConsoleEvent += OnMessage;
             Filecheck.FileCheck += OnFilecheck;
             Filecheck.Download += OnDownload;
+            Unloaded += (s, e) => { Filecheck.ConsoleEvent -= OnMessage; Filecheck.FileCheck -= OnFilecheck; Filecheck.Download -= OnDownload; };
             TotalProgress.Value = 0;
             DownloadProgress.Value = 0;
             DownloadProgressText.Text = "";

@@ -15,9 +15,9 @@ namespace ObroNo.Uplauncher.MVVM.View
         {
             InitializeComponent();
 
-            // The model's Refresh event is static, so it keeps a reference to this control for as
-            // long as the subscription exists.
-            MyModmanagerModel.Refresh += OnRefresh;
+            // The model's Refresh event is static, so the control listens only while it is shown.
+            Loaded += (s, e) => MyModmanagerModel.Refresh += OnRefresh;
+            Unloaded += (s, e) => MyModmanagerModel.Refresh -= OnRefresh;
 
             // The order matters. First hide all six rows, then have the model load the current
             // page into Usermods, then fill one row per loaded entry. Rows beyond Usermods.Count
@@ -100,15 +100,15 @@ namespace ObroNo.Uplauncher.MVVM.View
         private void Nextpage(object sender, RoutedEventArgs e)
         {
             ClearScreen();
-            // Page only advances while it is below Totalmods / 6 (integer division). With 13 mods
-            // that limit is 2, so pages 0, 1 and 2 are reachable.
-            if (MyModmanagerModel.Page < ModInfoViewModel.Totalmods / 6)
+            // Page only advances while it is below (Totalmods - 1) / 6, the last page that holds a
+            // mod. With 13 mods that limit is 2, so pages 0, 1 and 2 are reachable; with 12 it is 1.
+            if (MyModmanagerModel.Page < (ModInfoViewModel.Totalmods - 1) / 6)
                 MyModmanagerModel.Page++;
             MyModmanagerModel.BuildList(MyModmanagerModel.Page);
             for (int i = 0; i < MyModmanagerModel.Usermods.Count; i++)
                 BuildList(i);
             // The label shows the page number 1-based. Page 0 shows as "-1/…-".
-            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + (ModInfoViewModel.Totalmods / 6 + 1) + "-";
+            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + ((ModInfoViewModel.Totalmods - 1) / 6 + 1) + "-";
         }
 
         private void Lastpage(object sender, RoutedEventArgs e)
@@ -122,7 +122,7 @@ namespace ObroNo.Uplauncher.MVVM.View
             MyModmanagerModel.BuildList(MyModmanagerModel.Page);
             for (int i = 0; i < MyModmanagerModel.Usermods.Count; i++)
                 BuildList(i);
-            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + (ModInfoViewModel.Totalmods / 6 + 1) + "-";
+            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + ((ModInfoViewModel.Totalmods - 1) / 6 + 1) + "-";
         }
 
         /// <summary>

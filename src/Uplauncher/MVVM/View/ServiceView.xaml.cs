@@ -60,13 +60,13 @@ namespace ObroNo.Uplauncher.MVVM.View
                     using (WebClient wc2 = new WebClient())
                     {
                         wc2.Headers.Add("User-Agent", "Cloud Login");
-                        String Login = "https://cdn.savecloud.example/Requests/login.php?u=" + Database.p2Database.Usersettings.Accountname + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
+                        String Login = "https://cdn.savecloud.example/Requests/login.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
                         if (wc2.DownloadString(Login) == "Logged")
                         {
                             //Download Savegame Infos
-                            var wc = new WebClient();
+                            using var wc = new WebClient();
                             wc.Headers.Add("User-Agent", "Savegameinfo");
-                            String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Database.p2Database.Usersettings.Accountname + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
+                            String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
 
                             BackgroundWorker.CloudResult = wc.DownloadString(SaveInfo);
                             BackgroundWorker.CloudLogged = true;
@@ -94,16 +94,18 @@ namespace ObroNo.Uplauncher.MVVM.View
             {
                 MainWindow.Instance.Work(true);
 
+                // The busy indicator goes off, and a failure is shown, once the upload has ended.
                 Task.Run(() => new Action(Uploadsave)()).ContinueWith(t =>
                 {
+                    MainWindow.Instance.Work(false);
                     if (t.IsFaulted)
                     {
                         Log.Print("Task(ServiceView.OnUpload)::IsFaulted");
+                        MessageBox.Show("Upload failed, check the logs", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
 
-                });
+                }, TaskScheduler.FromCurrentSynchronizationContext());
 
-                MainWindow.Instance.Work(false);
                 LoggedCloud.Text = " Uploading new Cloudsavegame";
 
             }
@@ -123,23 +125,24 @@ namespace ObroNo.Uplauncher.MVVM.View
 
 
                 LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult[0], newresult[1]) + " Download";
+                // The rest runs on this thread once the download has ended, and tells how it went.
                 Task.Run(() => new Action(Downloadsave)()).ContinueWith(t =>
                 {
+                    MainWindow.Instance.Work(false);
+                    var newresult1 = BackgroundWorker.CloudResult.Split("|");
+
+
+                    LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult1[0], newresult1[1]);
+
                     if (t.IsFaulted)
                     {
                         Log.Print("Task(ServiceView.OnDownload)::IsFaulted");
+                        MessageBox.Show("Download failed, check the logs", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Error);
+                        return;
                     }
 
-                });
-
-                MainWindow.Instance.Work(false);
-                var newresult1 = BackgroundWorker.CloudResult.Split("|");
-
-
-                LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult1[0], newresult1[1]);
-
-
-                MessageBox.Show("Savegame Downloadet", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Information);
+                    MessageBox.Show("Savegame Downloadet", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Information);
+                }, TaskScheduler.FromCurrentSynchronizationContext());
 
             }
             catch (Exception ex)
@@ -209,12 +212,14 @@ namespace ObroNo.Uplauncher.MVVM.View
                 }
                 Log.Print("Cloud Save Creating.");
 
+                // A zip left by an earlier failed upload is replaced.
+                File.Delete(Constans.DokumentsFolder + @"Backups/Upload.zip");
                 ZipFile.CreateFromDirectory(Constans.SaveFolder, Constans.DokumentsFolder + @"Backups/Upload.zip");
-                WebClient myWebClient = new WebClient();
+                using WebClient myWebClient = new WebClient();
 
                 myWebClient.Headers.Add("Content-Type", "binary/octet-stream");
 
-                myWebClient.UploadFile("https://cdn.savecloud.example/Requests/Fileupload.php?u=" + Database.p2Database.Usersettings.Accountname, "POST", Constans.DokumentsFolder + @"Backups/Upload.zip");
+                myWebClient.UploadFile("https://cdn.savecloud.example/Requests/Fileupload.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname), "POST", Constans.DokumentsFolder + @"Backups/Upload.zip");
 
                 //Delete zip file
                 File.Delete(Constans.DokumentsFolder + @"Backups/Upload.zip");
@@ -226,7 +231,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                 using (WebClient wc2 = new WebClient())
                 {
                     wc2.Headers.Add("User-Agent", "Savegameinfo");
-                    String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Database.p2Database.Usersettings.Accountname + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
+                    String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
 
 
                     BackgroundWorker.CloudResult = wc2.DownloadString(SaveInfo);
@@ -241,6 +246,7 @@ namespace ObroNo.Uplauncher.MVVM.View
             catch (Exception ex)
             {
                 Log.Print("Failed Upload Savegame: " + ex.Message);
+                throw;
             }
 
 
@@ -281,7 +287,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                 }
 
                 MainWindow.Instance.Work(true);
-                String url = "https://cdn.savecloud.example/Requests/savegames/" + Database.p2Database.Usersettings.Accountname + "-Upload.zip";
+                String url = "https://cdn.savecloud.example/Requests/savegames/" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "-Upload.zip";
 
                 using (WebClient wc = new WebClient())
                 {
@@ -295,6 +301,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                     catch (Exception ex)
                     {
                         Log.Print("Cloud Unpack Failed: " + ex.Message);
+                        throw;
                     }
 
 
@@ -305,6 +312,7 @@ namespace ObroNo.Uplauncher.MVVM.View
             catch (Exception ex)
             {
                 Log.Print("No Uploadet Savegame: " + ex.Message);
+                throw;
             }
 
         }

@@ -187,8 +187,8 @@ namespace ObroNo.Uplauncher.MVVM.View
                 Database.p2Database.Usersettings.ExePath = filename;
 
                 var filever = FileVersionInfo.GetVersionInfo(filename);
-                Database.p2Database.Usersettings.ProductVersion = filever.ProductVersion.ToString();
-                Database.p2Database.Usersettings.FileVersion = filever.FileVersion.ToString();
+                Database.p2Database.Usersettings.ProductVersion = filever.ProductVersion?.ToString();
+                Database.p2Database.Usersettings.FileVersion = filever.FileVersion?.ToString();
                 // CheckGamedir can reopen this dialog recursively if the folder is rejected. The
                 // outer call then still refreshes and saves with its own selection afterwards.
                 CheckGamedir(gaimpathV);

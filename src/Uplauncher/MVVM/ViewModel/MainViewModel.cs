@@ -100,13 +100,13 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
 
             OpenDebugCommand = new RelayCommand(o => CallDebugger());
 
-            // Port mapping removal runs on a worker thread, and Shutdown is requested straight
-            // after without waiting for it to finish.
-            CloseViewCommand = new RelayCommand(o => {
-                Task.Run(() =>
+            // Port mapping removal runs on a worker thread, and Shutdown is requested once it has
+            // finished.
+            CloseViewCommand = new RelayCommand(async o => {
+                await Task.Run(async () =>
                 {
                     MainWindow.Instance.Work(true);
-                    UPNPWorker.RemoveNat();
+                    await UPNPWorker.RemoveNat();
                     CurrentView = HomeVM;
                 });
 

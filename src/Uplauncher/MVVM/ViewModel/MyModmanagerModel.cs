@@ -30,13 +30,13 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
         public static int Page = 0, MaxPage = 0, MaxRow = 6, SelectedMod = 0;
 
         /// <summary>
-        /// Replaces Usermods with database entries from Page * MaxRow onward; an offset past the
-        /// end leaves the list empty.
+        /// Replaces Usermods with the MaxRow database entries from Page * MaxRow on; an offset past
+        /// the end leaves the list empty.
         /// </summary>
         public static void BuildList(int Page)
         {
             Usermods.Clear();
-            for (int I = Page * MaxRow; I < Database.p2Database.Usermods.Count; I++)
+            for (int I = Page * MaxRow; I < Database.p2Database.Usermods.Count && I < (Page + 1) * MaxRow; I++)
             {
                 Usermods.Add(Database.p2Database.Usermods[I]);
             }
@@ -83,7 +83,7 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[ModId].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                        i = MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[ModId].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
                         if (i.Equals(MessageBoxResult.Yes))
                         {
                             for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
@@ -95,9 +95,15 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                                 }
                             }
                         }
+                        else
+                        {
+                            // No keeps the mod in the list.
+                            Refresh?.Invoke(null, new EventArgs());
+                            return;
+                        }
                     }
-                    // Runs after both success and failure of file deletion, so the entry leaves
-                    // the list even when some files could not be removed.
+                    // Runs after the files are removed, or after a failure the user chose to
+                    // remove anyway, so the entry leaves the list even when some files remain.
                     for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
                     {
                         if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
@@ -115,7 +121,7 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
             else
             {
                 Log.PrintMod("[MOD]Mod is not Packed can't remove it, User has to do it Self! ", Usermods[ModId].Name);
-                var i = MessageBox.Show(Properties.Resources._packeddeinstall_, Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                var i = MessageBox.Show(string.Format(Properties.Resources._packeddeinstall_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
                 if (i.Equals(MessageBoxResult.Yes))
                 {// Deinstall only Mod
                     try
