@@ -93,7 +93,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
             try
             {
                 Files = Directory.GetFiles(Database.p2Database.Usersettings.Gamedirectory + "/", "*.*", SearchOption.AllDirectories);
-                Store.Directorys = Directory.GetFiles(Database.p2Database.Usersettings.Gamedirectory + "/", "*.*", SearchOption.AllDirectories);
+                Store.Directorys = Files;
 
                 // Without the server's list there is nothing to check the files against.
                 if (!GetOnlinefile())
