@@ -133,8 +133,7 @@ namespace ObroNo.Uplauncher.Core.UPNP
         public static event EventHandler NatChange;
 
         /// <summary>
-        /// The exit caller awaits this. Every path ends by shutting the launcher down, on the UI
-        /// thread.
+        /// The exit caller awaits this and then shuts the launcher down, whichever path ran.
         /// </summary>
         public static async Task RemoveNat()
         {
@@ -219,10 +218,6 @@ namespace ObroNo.Uplauncher.Core.UPNP
             catch (Exception ex)
             {
                 Log.Print("Failed Remove Upnp Rule, Check nat Log: " + ex.Message);
-            }
-            finally
-            {
-                System.Windows.Application.Current.Dispatcher.Invoke(() => System.Windows.Application.Current.Shutdown());
             }
         }
 
