@@ -237,7 +237,7 @@ namespace ObroNo.Stunclient.StunLib
         {
             // ReceiveFrom overwrites this with the sender of each datagram. Replies are matched
             // only by transaction ID, never by sender.
-            EndPoint EndPoint = new IPEndPoint(IPAddress.Any, 0);
+            EndPoint sender = new IPEndPoint(IPAddress.Any, 0);
             var requestBytes = request.ToByteData();
 
             // The 5-second window is measured from the first send on the local clock.
@@ -257,8 +257,8 @@ namespace ObroNo.Stunclient.StunLib
                     // bytes.
                     byte[] responseBytes = new byte[512];
 
-                    int bytesReceived = socket.ReceiveFrom(responseBytes, ref EndPoint);
-                    OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stunreceive_, EndPoint, bytesReceived), Status.Started, null));
+                    int bytesReceived = socket.ReceiveFrom(responseBytes, ref sender);
+                    OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stunreceive_, sender, bytesReceived), Status.Started, null));
                         
                     if (bytesReceived > 0)
                     {

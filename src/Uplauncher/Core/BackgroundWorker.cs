@@ -143,9 +143,9 @@ namespace ObroNo.Uplauncher.Core
                             { DiscordWorker.UpdateRpc(DiscordWorker.OfflineMode); }
                         // The mutex outlives this method; StopMutex closes it later and re-enables
                         // the play button.
-                        var mutxe = new Thread(StopMutex)
+                        var mutexThread = new Thread(StopMutex)
                             {IsBackground = true};
-                            mutxe.Start();
+                            mutexThread.Start();
                             return true;
                         }
                         return false;

@@ -7,11 +7,11 @@ namespace ObroNo.Uplauncher.Web
     {
         protected override WebRequest GetWebRequest(Uri Address)
         {
-            var sp = base.GetWebRequest(Address);
+            var request = base.GetWebRequest(Address);
             // Timeout is in seconds and is converted to the milliseconds WebRequest expects, e.g.
             // 30 gives 30000.
-            sp.Timeout = Timeout * 1000;
-            return sp;
+            request.Timeout = Timeout * 1000;
+            return request;
         }
     }
 }

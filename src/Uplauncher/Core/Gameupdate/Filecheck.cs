@@ -117,11 +117,11 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
         public static void Checkfiles(bool MD5Check = false, bool Autoload = false)
         {
             var Current = new List<string>();
-            var Myowning = new List<string>();
+            var Livefiles = new List<string>();
             for (var i = 0; i < Live.File.Count; i++)
             {
 
-                Myowning.Add(Live.File[i].FilePath);
+                Livefiles.Add(Live.File[i].FilePath);
                 OnProgressChange($"{i + 1}/{Files.Length + 1}", Files.Length, i, Resources._filecheck_ + " 1");
             }
 
@@ -131,13 +131,13 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
                 Current.Add(Files[i].Replace(Database.p2Database.Usersettings.Gamedirectory + "/", string.Empty).Replace(@"\", @"/"));
             }
 
-            List<string> mylist = CompareFiles(Myowning, Current);
+            List<string> missing = CompareFiles(Livefiles, Current);
             OnProgressChange(Resources._startcheck_, Files.Length, 0, Resources._compare_);
-            foreach (var File in mylist)
+            foreach (var path in missing)
             {
-                var FileInfo = GetInfo(File);
-                Updateloader.AddFile(File, FileInfo[0], FileInfo[1]);
-                Log.Print("[UPDATER]Found Missing File: (" + FileInfo[0] + ")");
+                var info = GetInfo(path);
+                Updateloader.AddFile(path, info[0], info[1]);
+                Log.Print("[UPDATER]Found Missing File: (" + info[0] + ")");
             }
 
             MainWindow.Instance.Work(false);

@@ -13,8 +13,8 @@ namespace ObroNo.Uplauncher.Core.Launcherupdater
     {
 
         public static EventHandler OnUpdate;
-        public static string Loadet { get; private set; } = "";
-        public static string NeedLoad { get; private set; } = "";
+        public static string Total { get; private set; } = "";
+        public static string Received { get; private set; } = "";
         public static int Percent { get; set; } = 0;
 
         public static void Runupdate()
@@ -43,8 +43,8 @@ namespace ObroNo.Uplauncher.Core.Launcherupdater
         private static void DownloadProgressCallback(object sender, DownloadProgressChangedEventArgs e)
         {
             Percent = e.ProgressPercentage;
-            NeedLoad = FormatBytes(e.BytesReceived);
-            Loadet = FormatBytes(e.TotalBytesToReceive);
+            Received = FormatBytes(e.BytesReceived);
+            Total = FormatBytes(e.TotalBytesToReceive);
             OnUpdate?.Invoke(null, null);
         }
 

@@ -17,14 +17,14 @@ namespace ObroNo.Uplauncher.MVVM.View
 
             // Expected format is "version|message"; without a '|' only the version is shown and
             // the message stays empty.
-            string[] xx = BackgroundWorker.VersionsNews.Split("|", StringSplitOptions.None);
+            string[] parts = BackgroundWorker.VersionsNews.Split("|", StringSplitOptions.None);
             Localversion.Text += ": " + "1.7";
             // Appends to the XAML label text, so it relies on this constructor running once per
             // control instance.
-            Liveversion.Text += ": " + xx[0];
+            Liveversion.Text += ": " + parts[0];
 
-            if (xx.Length > 1)
-                LauncherMessage.Text = xx[1];
+            if (parts.Length > 1)
+                LauncherMessage.Text = parts[1];
         }
 
         private void SkipUpdate(object sender, RoutedEventArgs e)

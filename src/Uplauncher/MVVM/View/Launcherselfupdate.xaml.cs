@@ -30,7 +30,7 @@ namespace ObroNo.Uplauncher.MVVM.View
 
         private void UpdateInfos()
         {
-            ProgressText.Text = Launcherupdater.NeedLoad + " / " + Launcherupdater.Loadet;
+            ProgressText.Text = Launcherupdater.Received + " / " + Launcherupdater.Total;
             TotalProgress.Value = Launcherupdater.Percent;
         }
     }

@@ -126,18 +126,18 @@ namespace ObroNo.Uplauncher.MVVM.View
         }
 
         /// <summary>
-        /// ModId is a row slot from 0 to 5 and indexes Usermods directly, so Usermods must hold at
-        /// least ModId + 1 entries. Callers guarantee this by looping up to Usermods.Count. Any
+        /// Row is a slot from 0 to 5 and indexes Usermods directly, so Usermods must hold at
+        /// least Row + 1 entries. Callers guarantee this by looping up to Usermods.Count. Any
         /// slot above 5 matches no case and is ignored.
         /// </summary>
-        private void BuildList(int ModId)
+        private void BuildList(int Row)
         {
-            switch (ModId)
+            switch (Row)
             {
                 case 0:
                     // The resource format string receives four arguments in this order: name,
                     // install date, version, and the yes/no packing text.
-                    ModInstalled1.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[ModId].Name, MyModmanagerModel.Usermods[ModId].Installed, MyModmanagerModel.Usermods[ModId].Version, GetGame(MyModmanagerModel.Usermods[ModId].Packed));
+                    ModInstalled1.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[Row].Name, MyModmanagerModel.Usermods[Row].Installed, MyModmanagerModel.Usermods[Row].Version, GetGame(MyModmanagerModel.Usermods[Row].Packed));
                     ModDeinstall1.IsEnabled = true;
                     // Visibility is always derived from IsEnabled through Utils.GetVisibility, so
                     // the two flags stay in step for every row.
@@ -147,7 +147,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                     ModInstalled1.Visibility = Utils.GetVisibility(ModInstalled1.IsEnabled);
                     break;
                 case 1:
-                    ModInstalled2.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[ModId].Name, MyModmanagerModel.Usermods[ModId].Installed, MyModmanagerModel.Usermods[ModId].Version, GetGame(MyModmanagerModel.Usermods[ModId].Packed));
+                    ModInstalled2.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[Row].Name, MyModmanagerModel.Usermods[Row].Installed, MyModmanagerModel.Usermods[Row].Version, GetGame(MyModmanagerModel.Usermods[Row].Packed));
                     ModDeinstall2.IsEnabled = true;
                     ModDeinstall2.Visibility = Utils.GetVisibility(ModDeinstall2.IsEnabled);
 
@@ -155,7 +155,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                     ModInstalled2.Visibility = Utils.GetVisibility(ModInstalled2.IsEnabled);
                     break;
                 case 2:
-                    ModInstalled3.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[ModId].Name, MyModmanagerModel.Usermods[ModId].Installed, MyModmanagerModel.Usermods[ModId].Version, GetGame(MyModmanagerModel.Usermods[ModId].Packed));
+                    ModInstalled3.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[Row].Name, MyModmanagerModel.Usermods[Row].Installed, MyModmanagerModel.Usermods[Row].Version, GetGame(MyModmanagerModel.Usermods[Row].Packed));
                     ModDeinstall3.IsEnabled = true;
                     ModDeinstall3.Visibility = Utils.GetVisibility(ModDeinstall3.IsEnabled);
 
@@ -163,7 +163,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                     ModInstalled3.Visibility = Utils.GetVisibility(ModInstalled3.IsEnabled);
                     break;
                 case 3:
-                    ModInstalled4.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[ModId].Name, MyModmanagerModel.Usermods[ModId].Installed, MyModmanagerModel.Usermods[ModId].Version, GetGame(MyModmanagerModel.Usermods[ModId].Packed));
+                    ModInstalled4.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[Row].Name, MyModmanagerModel.Usermods[Row].Installed, MyModmanagerModel.Usermods[Row].Version, GetGame(MyModmanagerModel.Usermods[Row].Packed));
                     ModDeinstall4.IsEnabled = true;
                     ModDeinstall4.Visibility = Utils.GetVisibility(ModDeinstall4.IsEnabled);
 
@@ -171,7 +171,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                     ModInstalled4.Visibility = Utils.GetVisibility(ModInstalled4.IsEnabled);
                     break;
                 case 4:
-                    ModInstalled5.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[ModId].Name, MyModmanagerModel.Usermods[ModId].Installed, MyModmanagerModel.Usermods[ModId].Version, GetGame(MyModmanagerModel.Usermods[ModId].Packed));
+                    ModInstalled5.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[Row].Name, MyModmanagerModel.Usermods[Row].Installed, MyModmanagerModel.Usermods[Row].Version, GetGame(MyModmanagerModel.Usermods[Row].Packed));
                     ModDeinstall5.IsEnabled = true;
                     ModDeinstall5.Visibility = Utils.GetVisibility(ModDeinstall5.IsEnabled);
 
@@ -179,7 +179,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                     ModInstalled5.Visibility = Utils.GetVisibility(ModInstalled5.IsEnabled);
                     break;
                 case 5:
-                    ModInstalled6.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[ModId].Name, MyModmanagerModel.Usermods[ModId].Installed, MyModmanagerModel.Usermods[ModId].Version, GetGame(MyModmanagerModel.Usermods[ModId].Packed));
+                    ModInstalled6.Text = string.Format(Properties.Resources._modinstalled_, MyModmanagerModel.Usermods[Row].Name, MyModmanagerModel.Usermods[Row].Installed, MyModmanagerModel.Usermods[Row].Version, GetGame(MyModmanagerModel.Usermods[Row].Packed));
                     ModDeinstall6.IsEnabled = true;
                     ModDeinstall6.Visibility = Utils.GetVisibility(ModDeinstall6.IsEnabled);
 

@@ -44,8 +44,8 @@ namespace ObroNo.Uplauncher.MVVM.View
 
             // Setsettings matches ParameterizedThreadStart, so Start() without an argument passes
             // null as obj.
-            var thread_ = new Thread(Setsettings);
-            thread_.Start();
+            var thread = new Thread(Setsettings);
+            thread.Start();
         }
 
         private void Setsettings(object obj)
@@ -181,9 +181,9 @@ namespace ObroNo.Uplauncher.MVVM.View
                 // The folder is derived by removing "\TestDrive2.exe" from the path, e.g.
                 // "C:\Games\TDU2\TestDrive2.exe" gives "C:\Games\TDU2". An exe with any other name
                 // leaves the full file path as the folder.
-                var gaimpathV = filename.Replace($"\\TestDrive2.exe", "");
+                var gamepath = filename.Replace($"\\TestDrive2.exe", "");
 
-                Database.p2Database.Usersettings.Gamedirectory = gaimpathV;
+                Database.p2Database.Usersettings.Gamedirectory = gamepath;
                 Database.p2Database.Usersettings.ExePath = filename;
 
                 var filever = FileVersionInfo.GetVersionInfo(filename);
@@ -191,7 +191,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                 Database.p2Database.Usersettings.FileVersion = filever.FileVersion?.ToString();
                 // CheckGamedir can reopen this dialog recursively if the folder is rejected. The
                 // outer call then still refreshes and saves with its own selection afterwards.
-                CheckGamedir(gaimpathV);
+                CheckGamedir(gamepath);
                 TriggerInfoRefresh();
                 Database.SaveDatabase();
             }

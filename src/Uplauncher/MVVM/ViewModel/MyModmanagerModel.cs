@@ -43,55 +43,55 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
         }
       
         /// <summary>
-        /// ModId indexes the paged Usermods list, not the database list; database entries are
+        /// Row indexes the paged Usermods list, not the database list; database entries are
         /// matched by Name.
         /// </summary>
-        public static void Deinstallmod(int ModId)
+        public static void Deinstallmod(int Row)
         {
             // Packed mods carry a file list that is deleted from the game directory; unpacked mods
             // are only dropped from the database list.
-            if (Usermods[ModId].Packed)
+            if (Usermods[Row].Packed)
             {
-                Log.PrintMod("[MOD]Begin removing Packed Mod ", Usermods[ModId].Name);
-                var i = MessageBox.Show(string.Format(Properties.Resources._packeddeinstall_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
-                if (i.Equals(MessageBoxResult.Yes))
+                Log.PrintMod("[MOD]Begin removing Packed Mod ", Usermods[Row].Name);
+                var answer = MessageBox.Show(string.Format(Properties.Resources._packeddeinstall_, Usermods[Row].Name), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                if (answer.Equals(MessageBoxResult.Yes))
                 {// Deinstall Mod and Files
                     try
                     {
                         if (IO.Directory.Exists(Database.p2Database.Usersettings.Gamedirectory))
                         {
-                            for (int i2 = 0; i2 < Usermods[ModId].Files.Count; i2++)
+                            for (int i2 = 0; i2 < Usermods[Row].Files.Count; i2++)
                             {
                                 // File paths are stored relative to the game directory;
                                 // GetFullPath resolves ".." segments so the check below sees the
                                 // real target.
-                                string modFile = IO.Path.GetFullPath(Database.p2Database.Usersettings.Gamedirectory + @"/" + Usermods[ModId].Files[i2].FilePath);
+                                string modFile = IO.Path.GetFullPath(Database.p2Database.Usersettings.Gamedirectory + @"/" + Usermods[Row].Files[i2].FilePath);
                                 // Entries resolving outside the game directory are logged and left
                                 // on disk.
                                 if (!IsInsideDirectory(Database.p2Database.Usersettings.Gamedirectory, modFile))
                                 {
-                                    Log.PrintMod("[MOD]Skip Mod File outside Game Directory: " + Usermods[ModId].Files[i2].FilePath, Usermods[ModId].Name);
+                                    Log.PrintMod("[MOD]Skip Mod File outside Game Directory: " + Usermods[Row].Files[i2].FilePath, Usermods[Row].Name);
                                     continue;
                                 }
                                 if (File.Exists(modFile))
                                 {
                                     File.Delete(modFile);
-                                    Log.PrintMod("[MOD]Remove Mod File: " + Usermods[ModId].Files[i2].FilePath, Usermods[ModId].Name);
+                                    Log.PrintMod("[MOD]Remove Mod File: " + Usermods[Row].Files[i2].FilePath, Usermods[Row].Name);
                                 }
                             }
                         }
                     }
                     catch (Exception ex)
                     {
-                        i = MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[ModId].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
-                        if (i.Equals(MessageBoxResult.Yes))
+                        answer = MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[Row].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                        if (answer.Equals(MessageBoxResult.Yes))
                         {
                             for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
                             {
-                                if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
+                                if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[Row].Name))
                                 {
                                     Database.p2Database.Usermods.RemoveAt(i2);
-                                    Log.PrintMod("[MOD]Failed Remove Mod from List: " + Usermods[ModId].Name + " Error: " + ex.Message, Usermods[ModId].Name);
+                                    Log.PrintMod("[MOD]Failed Remove Mod from List: " + Usermods[Row].Name + " Error: " + ex.Message, Usermods[Row].Name);
                                 }
                             }
                         }
@@ -106,39 +106,39 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                     // remove anyway, so the entry leaves the list even when some files remain.
                     for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
                     {
-                        if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
+                        if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[Row].Name))
                         {
                             Database.p2Database.Usermods.RemoveAt(i2);
-                            Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[ModId].Name, Usermods[ModId].Name);
+                            Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[Row].Name, Usermods[Row].Name);
                         }
                     }
                     Database.SaveDatabase();
-                    MessageBox.Show(string.Format(Properties.Resources._deinstalldone_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.OK, MessageBoxImage.Information);
-                    Log.PrintMod("[MOD]Mod and Files Removed ", Usermods[ModId].Name);
+                    MessageBox.Show(string.Format(Properties.Resources._deinstalldone_, Usermods[Row].Name), Properties.Resources._modmanager_, MessageBoxButton.OK, MessageBoxImage.Information);
+                    Log.PrintMod("[MOD]Mod and Files Removed ", Usermods[Row].Name);
 
                 }
             }
             else
             {
-                Log.PrintMod("[MOD]Mod is not Packed can't remove it, User has to do it Self! ", Usermods[ModId].Name);
-                var i = MessageBox.Show(string.Format(Properties.Resources._packeddeinstall_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
-                if (i.Equals(MessageBoxResult.Yes))
+                Log.PrintMod("[MOD]Mod is not Packed can't remove it, User has to do it Self! ", Usermods[Row].Name);
+                var answer = MessageBox.Show(string.Format(Properties.Resources._packeddeinstall_, Usermods[Row].Name), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
+                if (answer.Equals(MessageBoxResult.Yes))
                 {// Deinstall only Mod
                     try
                     {
                         for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
                         {
-                            if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[ModId].Name))
+                            if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[Row].Name))
                             {
                                 Database.p2Database.Usermods.Remove(Database.p2Database.Usermods[i2]);
-                                Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[ModId].Name, Usermods[ModId].Name);
+                                Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[Row].Name, Usermods[Row].Name);
                             }
                         }
-                        MessageBox.Show(string.Format(Properties.Resources._deinstalldone_, Usermods[ModId].Name), Properties.Resources._modmanager_, MessageBoxButton.OK, MessageBoxImage.Information);
+                        MessageBox.Show(string.Format(Properties.Resources._deinstalldone_, Usermods[Row].Name), Properties.Resources._modmanager_, MessageBoxButton.OK, MessageBoxImage.Information);
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[ModId].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
+                        MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[Row].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
                     }
                     Database.SaveDatabase();
                 }
