@@ -60,9 +60,8 @@ namespace ObroNo.Uplauncher {
                                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-EN");
                                 break;
                         }
-                    } catch (Exception e1) {
-                        var langerror = "Failed Parse OSLang: "+lang;
-                        File.WriteAllText(Constans.DokumentsFolder+"langerror.txt",langerror);
+                    } catch (Exception) {
+                        File.WriteAllText(Constans.DokumentsFolder+"langerror.txt","Failed Parse OSLang: "+lang);
                         Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-EN");
                     }
                 }
@@ -106,7 +105,7 @@ namespace ObroNo.Uplauncher {
             if (hwndSource != null) {
                 // Software rendering applies only to this window's composition target, and only
                 // when the user turned 3D rendering off.
-                if (Database.p2Database.Usersettings.Enable3DRender.Equals(false)) {
+                if (!Database.p2Database.Usersettings.Enable3DRender) {
                     hwndSource.CompositionTarget.RenderMode = RenderMode.SoftwareOnly;
                     Log.Print("[PP2]Force Software Render..");
                     Log.Print("Warning Experimental mode::Only for Nvidia Users!!!");
@@ -142,7 +141,7 @@ namespace ObroNo.Uplauncher {
                 return;
             }
             this.Working.IsEnabled = state;
-            if (state.Equals(false)) {
+            if (!state) {
                 this.Working.Visibility = Visibility.Hidden;
                 return;
             }
@@ -268,8 +267,7 @@ namespace ObroNo.Uplauncher.MVVM.View {
                 this.Count = 0;
                 return;
             }
-            TextBlock consoleBox = this.ConsoleBox;
-            consoleBox.Text += "\n" + Message;
+            this.ConsoleBox.Text += "\n" + Message;
             this.ScrollView.ScrollToEnd();
         }
 

@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using ObroNo.Uplauncher.Core;
 using ObroNo.Uplauncher.Core.UPNP;
 using ObroNo.Uplauncher.Properties;
-using FormatException = System.FormatException;
 
 namespace ObroNo.Stunclient.StunLib
 {
@@ -56,7 +55,7 @@ namespace ObroNo.Stunclient.StunLib
             // caller swallows the exception.
             if (string.IsNullOrEmpty(server))
             {
-                OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._nostunserver_), Status.Failed, null));
+                OnStateChange(UPNPWorker.CreateEvent(Resources._nostunserver_, Status.Failed, null));
                 throw new FormatException(Resources._nostunserver_);
             }
 
@@ -81,7 +80,7 @@ namespace ObroNo.Stunclient.StunLib
             catch (System.Exception)
             {
                 Socket?.Close();
-                OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stunblocked_), Status.Failed, null));
+                OnStateChange(UPNPWorker.CreateEvent(Resources._stunblocked_, Status.Failed, null));
                 return false;
             }
         }
@@ -122,7 +121,7 @@ namespace ObroNo.Stunclient.StunLib
 
             // Each ReceiveFrom waits up to 6000 ms, on top of doTransaction's 5 s window. A
             // receive started at 4.9 s can block until about 10.9 s.
-            Socket.ReceiveTimeout = 6000;
+            Socket.ReceiveTimeout = ReceiveTimeout;
 
             StunMessage response;
 
@@ -188,7 +187,7 @@ namespace ObroNo.Stunclient.StunLib
                 Socket.Close();
                 // No reply here is reported and thrown rather than returned as a result, so the
                 // caller's catch decides what follows.
-                OnStateChange(UPNPWorker.CreateEvent(string.Format(Resources._stintest1error_), Status.Failed, null));
+                OnStateChange(UPNPWorker.CreateEvent(Resources._stintest1error_, Status.Failed, null));
                 throw new Exception("STUN Test I(2nd) didn't get any  response !");
             }
             #endregion

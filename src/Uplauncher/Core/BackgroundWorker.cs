@@ -94,7 +94,7 @@ namespace ObroNo.Uplauncher.Core
         }
         public static bool RunGame()
         {
-            if (string.IsNullOrEmpty(Launcherdatabase.Database.p2Database.Usersettings.ExePath)) return false;
+            if (string.IsNullOrEmpty(Database.p2Database.Usersettings.ExePath)) return false;
             if (Database.p2Database.Usersettings.IsSteambuild)
             {
                 Process process = new Process();
@@ -127,7 +127,7 @@ namespace ObroNo.Uplauncher.Core
                         Log.Print("[MAIN]TestDrive2.exe not found in the Selected Directory.");
                         return CancelStart();
                     }
-                    if (File.Exists(Launcherdatabase.Database.p2Database.Usersettings.Gamedirectory + @"/TestDrive2.exe"))
+                    if (File.Exists(Database.p2Database.Usersettings.Gamedirectory + @"/TestDrive2.exe"))
                     { //Check if mutex is finished (There is already a Launch active)
                         if (createnew)
                         {
@@ -198,11 +198,11 @@ namespace ObroNo.Uplauncher.Core
             {
                 if (File.Exists(path + @"/tmp/D3D9.dll"))
                 {
-                    File.Move((path + @"/tmp/D3D9.dll"), ((path + @"/D3D9.dll")));
+                    File.Move(path + @"/tmp/D3D9.dll", path + @"/D3D9.dll");
                 }
                 if (File.Exists(path + @"/tmp/d3d9.dll"))
                 {
-                    File.Move((path + @"/tmp/d3d9.dll"), ((path + @"/d3d9.dll")));
+                    File.Move(path + @"/tmp/d3d9.dll", path + @"/d3d9.dll");
                 }
 
                 Directory.Delete(path + @"/tmp");

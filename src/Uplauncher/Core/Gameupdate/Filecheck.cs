@@ -152,7 +152,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
             }
 
             MainWindow.Instance.Work(true);
-            if (MD5Check.Equals(true))
+            if (MD5Check)
             {
                 for (var i = 0; i < Live.File.Count; i++)
                 {
@@ -210,8 +210,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
         //Compare the Need Folder with the Exiting
         public static List<string> CompareFiles(List<string> Should, List<string> Have)
         {
-            var b = Should.Where(b => !Have.Exists(a => a == b));
-            return b.ToList();
+            return Should.Where(b => !Have.Exists(a => a == b)).ToList();
         }
 
         public static void GetFilenew(int Index)

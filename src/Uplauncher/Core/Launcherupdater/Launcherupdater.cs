@@ -101,7 +101,7 @@ namespace ObroNo.Uplauncher.Core.Launcherupdater
                 //Write the Replacer
                 File.WriteAllBytes(Database.p2Database.Usersettings.Gamedirectory + "/installer.exe", Resources.ObroNo_Replacer);
                 //Add Updatestring to mark for Launcher is Updated
-                File.WriteAllText(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Project-Paradise 2/update", Database.p2Database.Usersettings.Gamedirectory);
+                File.WriteAllText(Constans.DokumentsFolder + "update", Database.p2Database.Usersettings.Gamedirectory);
                 //start replacer to swap the old launcher
                 Process.Start(Database.p2Database.Usersettings.Gamedirectory + "/installer.exe", Database.p2Database.Usersettings.Gamedirectory);
                 Environment.Exit(0);

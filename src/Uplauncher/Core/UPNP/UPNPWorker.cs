@@ -89,15 +89,15 @@ namespace ObroNo.Uplauncher.Core.UPNP
                     try
                     {
                         UpnPLog.Add("Try Portforwarding on: " + device);
-                        OnStateChange(CreateEvent(string.Format(Resources._createport_, device.ToString()), Status.Started));
+                        OnStateChange(CreateEvent(string.Format(Resources._createport_, device), Status.Started));
                         await Task.Delay(1000);
                         await device.CreatePortMapAsync(PortMapping);
-                        OnStateChange(CreateEvent(string.Format(Resources._upnpdone_), Status.Forwardet));
+                        OnStateChange(CreateEvent(Resources._upnpdone_, Status.Forwardet));
                         break;
                     }
                     catch (MappingException ex)
                     {
-                        var er = CreateEvent("Portforwarding Done!" + device.ToString(), Status.Forwardet);
+                        var er = CreateEvent("Portforwarding Done!" + device, Status.Forwardet);
                         er.MappingDevice = device.ToString();
                         er.ErrorCode = ex.ErrorCode;
                         er.ErrorText = ex.ErrorText;
@@ -109,15 +109,13 @@ namespace ObroNo.Uplauncher.Core.UPNP
                         er.Status = Status.Failed;
                         OnStateChange(er);
 
-                        UpnPLog.Add("Portforwarding Failed! " + device.ToString());
-                        UpnPLog.Add("Code: " + ex.ErrorCode.ToString());
+                        UpnPLog.Add("Portforwarding Failed! " + device);
+                        UpnPLog.Add("Code: " + ex.ErrorCode);
                         UpnPLog.Add("Text: " + ex.ErrorText);
                         UpnPLog.Add("Message: " + ex.Message);
                     }
 
                 }
-
-                devices = null;
             }
             catch (Exception ex)
             {
@@ -157,7 +155,7 @@ namespace ObroNo.Uplauncher.Core.UPNP
                     cancelationToken);
                 if (devices == null)
                 {
-                    UpnPLog.Add(string.Format(Resources._noupnp_));
+                    UpnPLog.Add(Resources._noupnp_);
                     OnStateChange(CreateEvent("No device found that supports Upnp or Pmp", Status.Failed));
                     return;
                 }
@@ -174,17 +172,17 @@ namespace ObroNo.Uplauncher.Core.UPNP
                     try
                     {
                         UpnPLog.Add("Try to Remove Portforwarding on: " + device);
-                        OnStateChange(CreateEvent(string.Format(Resources._removeport_, device.ToString()),
+                        OnStateChange(CreateEvent(string.Format(Resources._removeport_, device),
                             Status.Started));
                         await device.DeletePortMapAsync(PortMapping);
                         UpnPLog.Add("Remove Portforwarding Done! " + device);
                         OnStateChange(CreateEvent(
-                            string.Format(Resources._upnpdone_) + device.ToString(),
+                            Resources._upnpdone_ + device,
                             Status.Forwardet));
                     }
                     catch (MappingException ex)
                     {
-                        var er = CreateEvent("Remove Portforwarding Failed! " + device.ToString(),
+                        var er = CreateEvent("Remove Portforwarding Failed! " + device,
                             Status.Forwardet);
                         er.MappingDevice = device.ToString();
                         er.ErrorCode = ex.ErrorCode;
@@ -195,15 +193,13 @@ namespace ObroNo.Uplauncher.Core.UPNP
                         er.Status = Status.Failed;
                         OnStateChange(er);
 
-                        UpnPLog.Add("Remove Portforwarding Failed! " + device.ToString());
-                        UpnPLog.Add("Code: " + ex.ErrorCode.ToString());
+                        UpnPLog.Add("Remove Portforwarding Failed! " + device);
+                        UpnPLog.Add("Code: " + ex.ErrorCode);
                         UpnPLog.Add("Text: " + ex.ErrorText);
                         UpnPLog.Add("Message: " + ex.Message);
                     }
 
                 }
-
-                devices = null;
 
                 // The buffered NAT log is written out only here, after removal has been tried on
                 // all devices.
@@ -227,7 +223,7 @@ namespace ObroNo.Uplauncher.Core.UPNP
         /// </summary>
         internal static UPNPEvent CreateEvent(string Message, Status status = Status.Init, string Error = null)
         {
-            var e = new UPNPEvent
+            return new UPNPEvent
             {
                 Message = Message,
                 ErrorText = Error,
@@ -235,8 +231,6 @@ namespace ObroNo.Uplauncher.Core.UPNP
                 PrivatePort = 8889,
                 Status = status
             };
-            
-            return e;
         }
     }
 }

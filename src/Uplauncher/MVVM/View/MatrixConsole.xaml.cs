@@ -52,8 +52,7 @@ namespace ObroNo.Uplauncher.MVVM.View
         private void OnMessage(object sender, EventArgs e)
         {
             var c = (Matrixmessage) e;
-            int type = c.Type;
-            Writematrix(c.Message, type);
+            Writematrix(c.Message, c.Type);
         }
 
         public void Writematrix(string message, int messagetype)

@@ -95,7 +95,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                 MainWindow.Instance.Work(true);
 
                 // The busy indicator goes off, and a failure is shown, once the upload has ended.
-                Task.Run(() => new Action(Uploadsave)()).ContinueWith(t =>
+                Task.Run(Uploadsave).ContinueWith(t =>
                 {
                     MainWindow.Instance.Work(false);
                     if (t.IsFaulted)
@@ -126,7 +126,7 @@ namespace ObroNo.Uplauncher.MVVM.View
 
                 LoggedCloud.Text = string.Format(Properties.Resources._cloudlogged_, newresult[0], newresult[1]) + " Download";
                 // The rest runs on this thread once the download has ended, and tells how it went.
-                Task.Run(() => new Action(Downloadsave)()).ContinueWith(t =>
+                Task.Run(Downloadsave).ContinueWith(t =>
                 {
                     MainWindow.Instance.Work(false);
                     var newresult1 = BackgroundWorker.CloudResult.Split("|");
@@ -157,7 +157,7 @@ namespace ObroNo.Uplauncher.MVVM.View
         private void OnLogged()
         {
 
-            if (BackgroundWorker.CloudLogged == true)
+            if (BackgroundWorker.CloudLogged)
             {
                 try
                 {
@@ -278,10 +278,10 @@ namespace ObroNo.Uplauncher.MVVM.View
                         MainWindow.Instance.Work(true);
                         Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2");
 
-                        if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2/savegame/"))
+                        if (!Directory.Exists(Constans.SaveFolder))
                         {
                             MainWindow.Instance.Work(true);
-                            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Eden Games/Test Drive Unlimited 2/savegame/");
+                            Directory.CreateDirectory(Constans.SaveFolder);
                         }
                     }
                 }

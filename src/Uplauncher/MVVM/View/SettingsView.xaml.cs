@@ -181,14 +181,14 @@ namespace ObroNo.Uplauncher.MVVM.View
                 // The folder is derived by removing "\TestDrive2.exe" from the path, e.g.
                 // "C:\Games\TDU2\TestDrive2.exe" gives "C:\Games\TDU2". An exe with any other name
                 // leaves the full file path as the folder.
-                var gamepath = filename.Replace($"\\TestDrive2.exe", "");
+                var gamepath = filename.Replace("\\TestDrive2.exe", "");
 
                 Database.p2Database.Usersettings.Gamedirectory = gamepath;
                 Database.p2Database.Usersettings.ExePath = filename;
 
                 var filever = FileVersionInfo.GetVersionInfo(filename);
-                Database.p2Database.Usersettings.ProductVersion = filever.ProductVersion?.ToString();
-                Database.p2Database.Usersettings.FileVersion = filever.FileVersion?.ToString();
+                Database.p2Database.Usersettings.ProductVersion = filever.ProductVersion;
+                Database.p2Database.Usersettings.FileVersion = filever.FileVersion;
                 // CheckGamedir can reopen this dialog recursively if the folder is rejected. The
                 // outer call then still refreshes and saves with its own selection afterwards.
                 CheckGamedir(gamepath);
@@ -290,7 +290,7 @@ namespace ObroNo.Uplauncher.MVVM.View
 
             // Files are only written when a game folder is known. Unchecking only deletes
             // runner.zip and leaves the extracted files in place.
-            if (Database.p2Database.Usersettings.IsSteambuild.Equals(true) && Database.p2Database.Usersettings.Gamedirectory != null)
+            if (Database.p2Database.Usersettings.IsSteambuild && Database.p2Database.Usersettings.Gamedirectory != null)
             {
                 File.WriteAllBytes(Database.p2Database.Usersettings.Gamedirectory + "/runner.zip", Properties.Resources.runner1);
                 ZipFile.ExtractToDirectory(Database.p2Database.Usersettings.Gamedirectory + "/runner.zip", Database.p2Database.Usersettings.Gamedirectory, true);
@@ -398,7 +398,7 @@ namespace ObroNo.Uplauncher.MVVM.View
                 }
 
                 RegestryWriter.UpdatePath(path);
-                Log.Print("[SETTINGS]Set Game to Packed: " + Database.p2Database.Usersettings.Packedgame.ToString(), null);
+                Log.Print("[SETTINGS]Set Game to Packed: " + Database.p2Database.Usersettings.Packedgame, null);
             }
             else
             {
