@@ -110,15 +110,15 @@ namespace ObroNo.Uplauncher.Core
                     Log.Print("[MAIN]Debug Session, Houston call the Debugger..");
                     MainViewModel.CallDebugger();
                 }
-                int Onlinenow = 1;
+                int RuntypeIndex = 1;
                 if (Database.p2Database.Usersettings.Onlinemode)
                 {
-                    Onlinenow = 0;
+                    RuntypeIndex = 0;
                 }
                 CanrunThegame = false;
                 // createnew is false while another launch of the same mode still holds this name,
                 // which blocks a double start.
-                start = new Mutex(false, Runtype[Onlinenow], out bool createnew); // 44938b8f online, 957e4cc3 offline
+                start = new Mutex(false, Runtype[RuntypeIndex], out bool createnew); // 44938b8f online, 957e4cc3 offline
                 try
                 {
                     string exe = Path.GetFullPath(Database.p2Database.Usersettings.ExePath);
@@ -131,7 +131,7 @@ namespace ObroNo.Uplauncher.Core
                     { //Check if mutex is finished (There is already a Launch active)
                         if (createnew)
                         {
-                            ProcessStartInfo startInfo = new ProcessStartInfo(exe, Runtype[Onlinenow]);
+                            ProcessStartInfo startInfo = new ProcessStartInfo(exe, Runtype[RuntypeIndex]);
                             startInfo.UseShellExecute = false;
                             startInfo.RedirectStandardOutput = false;
                             startInfo.RedirectStandardError = false;
@@ -139,7 +139,7 @@ namespace ObroNo.Uplauncher.Core
                             gameprocess.StartInfo = startInfo;
                             gameprocess.Start();
                             Thread.Sleep(500);
-                        if (Onlinenow == 0) { DiscordWorker.UpdateRpc(DiscordWorker.OnlineMode); } else
+                        if (RuntypeIndex == 0) { DiscordWorker.UpdateRpc(DiscordWorker.OnlineMode); } else
                             { DiscordWorker.UpdateRpc(DiscordWorker.OfflineMode); }
                         // The mutex outlives this method; StopMutex closes it later and re-enables
                         // the play button.

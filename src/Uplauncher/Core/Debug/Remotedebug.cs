@@ -1,4 +1,3 @@
-using ObroNo.Uplauncher.Core.Debug;
 using System;
 using System.Collections.Generic;
 using System.IO;
