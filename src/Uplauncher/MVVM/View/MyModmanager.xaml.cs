@@ -100,15 +100,16 @@ namespace ObroNo.Uplauncher.MVVM.View
         private void Nextpage(object sender, RoutedEventArgs e)
         {
             ClearScreen();
-            // Page only advances while it is below (Totalmods - 1) / 6, the last page that holds a
-            // mod. With 13 mods that limit is 2, so pages 0, 1 and 2 are reachable; with 12 it is 1.
-            if (MyModmanagerModel.Page < (ModInfoViewModel.Totalmods - 1) / 6)
+            // Page only advances while it is below (Totalmods - 1) / MaxRow, the last page that
+            // holds a mod. With 13 mods that limit is 2, so pages 0, 1 and 2 are reachable; with 12
+            // it is 1.
+            if (MyModmanagerModel.Page < (ModInfoViewModel.Totalmods - 1) / MyModmanagerModel.MaxRow)
                 MyModmanagerModel.Page++;
             MyModmanagerModel.BuildList(MyModmanagerModel.Page);
             for (int i = 0; i < MyModmanagerModel.Usermods.Count; i++)
                 BuildList(i);
             // The label shows the page number 1-based. Page 0 shows as "-1/…-".
-            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + ((ModInfoViewModel.Totalmods - 1) / 6 + 1) + "-";
+            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + ((ModInfoViewModel.Totalmods - 1) / MyModmanagerModel.MaxRow + 1) + "-";
         }
 
         private void Lastpage(object sender, RoutedEventArgs e)
@@ -122,7 +123,7 @@ namespace ObroNo.Uplauncher.MVVM.View
             MyModmanagerModel.BuildList(MyModmanagerModel.Page);
             for (int i = 0; i < MyModmanagerModel.Usermods.Count; i++)
                 BuildList(i);
-            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + ((ModInfoViewModel.Totalmods - 1) / 6 + 1) + "-";
+            Modpagelist.Text = "-" + (MyModmanagerModel.Page + 1) + "/" + ((ModInfoViewModel.Totalmods - 1) / MyModmanagerModel.MaxRow + 1) + "-";
         }
 
         /// <summary>
