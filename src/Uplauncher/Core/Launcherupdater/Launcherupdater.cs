@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Diagnostics;
+using ObroNo.Uplauncher.Core.Gameupdate;
 using ObroNo.Uplauncher.Core.Launcherdatabase;
 using ObroNo.Uplauncher.Properties;
 
@@ -43,8 +44,8 @@ namespace ObroNo.Uplauncher.Core.Launcherupdater
         private static void DownloadProgressCallback(object sender, DownloadProgressChangedEventArgs e)
         {
             Percent = e.ProgressPercentage;
-            Received = FormatBytes(e.BytesReceived);
-            Total = FormatBytes(e.TotalBytesToReceive);
+            Received = Filecheck.FormatBytes(e.BytesReceived);
+            Total = Filecheck.FormatBytes(e.TotalBytesToReceive);
             OnUpdate?.Invoke(null, null);
         }
 
@@ -63,23 +64,6 @@ namespace ObroNo.Uplauncher.Core.Launcherupdater
                 return;
             }
             UnpackLauncher();
-        }
-
-        /// <summary>
-        /// Format the Bytes in Readable for Human
-        /// </summary>
-        /// <param name="bytes"></param>
-        /// <returns></returns>
-        private static string FormatBytes(long bytes)
-        {
-            string[] Suffix = { "B", "KB", "MB", "GB", "TB" };
-            int i;
-            double dblSByte = bytes;
-            for (i = 0; i < Suffix.Length && bytes >= 1024; i++, bytes /= 1024)
-            {
-                dblSByte = bytes / 1024.0;
-            }
-            return String.Format("{0:00.##} {1}", dblSByte, Suffix[i]);
         }
 
         /// <summary>
