@@ -142,7 +142,6 @@ namespace ObroNo.Uplauncher.Core.UPNP
             if (Database.p2Database.Usersettings.UpnpWorker == false)
             {
                 Log.Print("Upnp Disabled skip");
-                System.Windows.Application.Current.Dispatcher.Invoke(() => System.Windows.Application.Current.Shutdown());
                 return;
             }
 
