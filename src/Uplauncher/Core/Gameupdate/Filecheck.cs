@@ -245,8 +245,7 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
             {
                 using var client = new WebClient();
                 client.Headers.Add("User-Agent", "Launcher News Reader");
-                var link = "https://cdn.obrono.example/update/Update.json";
-                Live = JsonConvert.DeserializeObject<UpdateInfos>(client.DownloadString(link));
+                Live = JsonConvert.DeserializeObject<UpdateInfos>(client.DownloadString(WebRequest.Updateserver + "Update.json"));
                 return true;
             }
             catch (Exception)
@@ -260,16 +259,16 @@ namespace ObroNo.Uplauncher.Core.Gameupdate
         /// <summary>
         /// Get Filename and Filepath by a Serverfile
         /// </summary>
-        /// <param name="File"></param>
+        /// <param name="path"></param>
         /// <returns></returns>
-        public static string[] GetInfo(string File)
+        public static string[] GetInfo(string path)
         {
 
-            foreach (var name in Live.File)
+            foreach (var file in Live.File)
             {
-                if (name.FilePath == File)
+                if (file.FilePath == path)
                 {
-                    return new[] { name.FileName, name.FilePath };
+                    return new[] { file.FileName, file.FilePath };
 
                 }
             }
