@@ -25,7 +25,7 @@ namespace ObroNo.Uplauncher.Core
         public static bool CanrunThegame { get; set; } = false;
         public static string VersionsNews { get; set; }
         public static string CloudResult { get; set; }
-        private static Mutex start;
+        private static Mutex startMutex;
         /// <summary>
         /// Each entry is both the named mutex and the game's command-line argument; index 0 is used
         /// in online mode, index 1 otherwise.
@@ -64,9 +64,9 @@ namespace ObroNo.Uplauncher.Core
             {
                 // Background thread, so slow router discovery neither blocks the UI nor keeps the
                 // process alive at exit.
-                var Ports = new Thread(UPNPWorker.InitUPNP)
+                var portsThread = new Thread(UPNPWorker.InitUPNP)
                 {IsBackground = true};
-                Ports.Start();
+                portsThread.Start();
             }
             catch (Exception ex)
             {
@@ -118,7 +118,7 @@ namespace ObroNo.Uplauncher.Core
                 CanrunThegame = false;
                 // createnew is false while another launch of the same mode still holds this name,
                 // which blocks a double start.
-                start = new Mutex(false, Runtype[RuntypeIndex], out bool createnew); // 44938b8f online, 957e4cc3 offline
+                startMutex = new Mutex(false, Runtype[RuntypeIndex], out bool createnew); // 44938b8f online, 957e4cc3 offline
                 try
                 {
                     string exe = Path.GetFullPath(Database.p2Database.Usersettings.ExePath);
@@ -173,7 +173,7 @@ namespace ObroNo.Uplauncher.Core
         /// </summary>
         private static bool CancelStart()
         {
-            start.Close();
+            startMutex.Close();
             CanrunThegame = true;
             return false;
         }
@@ -184,7 +184,7 @@ namespace ObroNo.Uplauncher.Core
             Thread.Sleep(Database.p2Database.Usersettings.Mutexlivetime * 1000);
             // Closing this handle frees the name for the next RunGame, provided no other handle
             // still holds it.
-            start.Close();
+            startMutex.Close();
             CanrunThegame = true;
             Log.Print("[MAIN]Enable Play Button, and Stop old Game Mutex");
             StunWorker.GetNatscore(StunWorker.StoredResult);

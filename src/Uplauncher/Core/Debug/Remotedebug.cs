@@ -83,8 +83,8 @@ namespace ObroNo.Uplauncher.Core.Debug
                     {
                         // Only one game connection is served at a time. The next one is accepted
                         // only after this one ends.
-                        var Client = tcpListener.AcceptTcpClient();
-                        var streamfromGame = Client.GetStream();
+                        var client = tcpListener.AcceptTcpClient();
+                        var streamfromGame = client.GetStream();
                         Isconnected = true;
                         OnStateChange(Properties.Resources._gameconnected_, Status.Connected);
                         using (BinaryReader reader = new BinaryReader(streamfromGame, Encoding.ASCII))
@@ -139,7 +139,7 @@ namespace ObroNo.Uplauncher.Core.Debug
                         }
                         Isconnected = false;
                         OnStateChange(Properties.Resources._gamedisconnected_, Status.Disconnected);
-                        Client.Close();
+                        client.Close();
                     }
                     catch (IOException ex)
                     {

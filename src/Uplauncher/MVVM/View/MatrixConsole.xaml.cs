@@ -37,22 +37,22 @@ namespace ObroNo.Uplauncher.MVVM.View
         {
             // Download and file-check events carry a Progress payload; any other EventArgs type
             // throws an InvalidCastException here.
-            var c = (Progress)e;
+            var progress = (Progress)e;
 
-            WriteCurrentDownload(c.Value, c.Maximal, c.Message, c.Message2, c.Speed);
+            WriteCurrentDownload(progress.Value, progress.Maximal, progress.Message, progress.Message2, progress.Speed);
         }
 
         private void OnFilecheck(object sender, EventArgs e)
         {
-            Progress c = (Progress) e;
+            Progress progress = (Progress) e;
 
-            WriteCurrentProgress(c.Value, c.Maximal, c.Message, c.Message2);
+            WriteCurrentProgress(progress.Value, progress.Maximal, progress.Message, progress.Message2);
         }
 
         private void OnMessage(object sender, EventArgs e)
         {
-            var c = (Matrixmessage) e;
-            Writematrix(c.Message, c.Type);
+            var message = (Matrixmessage) e;
+            Writematrix(message.Message, message.Type);
         }
 
         public void Writematrix(string message, int messagetype)

@@ -57,18 +57,18 @@ namespace ObroNo.Uplauncher.MVVM.View
             {
                 try
                 {
-                    using (WebClient wc2 = new WebClient())
+                    using (WebClient loginClient = new WebClient())
                     {
-                        wc2.Headers.Add("User-Agent", "Cloud Login");
+                        loginClient.Headers.Add("User-Agent", "Cloud Login");
                         String Login = "https://cdn.savecloud.example/Requests/login.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
-                        if (wc2.DownloadString(Login) == "Logged")
+                        if (loginClient.DownloadString(Login) == "Logged")
                         {
                             //Download Savegame Infos
-                            using var wc = new WebClient();
-                            wc.Headers.Add("User-Agent", "Savegameinfo");
+                            using var infoClient = new WebClient();
+                            infoClient.Headers.Add("User-Agent", "Savegameinfo");
                             String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
 
-                            BackgroundWorker.CloudResult = wc.DownloadString(SaveInfo);
+                            BackgroundWorker.CloudResult = infoClient.DownloadString(SaveInfo);
                             BackgroundWorker.CloudLogged = true;
 
                         }
@@ -215,11 +215,11 @@ namespace ObroNo.Uplauncher.MVVM.View
                 // A zip left by an earlier failed upload is replaced.
                 File.Delete(Constans.DokumentsFolder + @"Backups/Upload.zip");
                 ZipFile.CreateFromDirectory(Constans.SaveFolder, Constans.DokumentsFolder + @"Backups/Upload.zip");
-                using WebClient myWebClient = new WebClient();
+                using WebClient uploadClient = new WebClient();
 
-                myWebClient.Headers.Add("Content-Type", "binary/octet-stream");
+                uploadClient.Headers.Add("Content-Type", "binary/octet-stream");
 
-                myWebClient.UploadFile("https://cdn.savecloud.example/Requests/Fileupload.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname), "POST", Constans.DokumentsFolder + @"Backups/Upload.zip");
+                uploadClient.UploadFile("https://cdn.savecloud.example/Requests/Fileupload.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname), "POST", Constans.DokumentsFolder + @"Backups/Upload.zip");
 
                 //Delete zip file
                 File.Delete(Constans.DokumentsFolder + @"Backups/Upload.zip");
@@ -228,13 +228,13 @@ namespace ObroNo.Uplauncher.MVVM.View
                 MessageBox.Show("Savegame Uploadet", "Project Paradise 2", MessageBoxButton.OK, MessageBoxImage.Information);
 
 
-                using (WebClient wc2 = new WebClient())
+                using (WebClient infoClient = new WebClient())
                 {
-                    wc2.Headers.Add("User-Agent", "Savegameinfo");
+                    infoClient.Headers.Add("User-Agent", "Savegameinfo");
                     String SaveInfo = "https://cdn.savecloud.example/Requests/saveinfo.php?u=" + Uri.EscapeDataString(Database.p2Database.Usersettings.Accountname) + "&p=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(Database.p2Database.Usersettings.Accountpassword)));
 
 
-                    BackgroundWorker.CloudResult = wc2.DownloadString(SaveInfo);
+                    BackgroundWorker.CloudResult = infoClient.DownloadString(SaveInfo);
                     Log.Print(BackgroundWorker.CloudResult);
                 }
 

@@ -60,23 +60,23 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                     {
                         if (IO.Directory.Exists(Database.p2Database.Usersettings.Gamedirectory))
                         {
-                            for (int i2 = 0; i2 < Usermods[Row].Files.Count; i2++)
+                            for (int i = 0; i < Usermods[Row].Files.Count; i++)
                             {
                                 // File paths are stored relative to the game directory;
                                 // GetFullPath resolves ".." segments so the check below sees the
                                 // real target.
-                                string modFile = IO.Path.GetFullPath(Database.p2Database.Usersettings.Gamedirectory + @"/" + Usermods[Row].Files[i2].FilePath);
+                                string modFile = IO.Path.GetFullPath(Database.p2Database.Usersettings.Gamedirectory + @"/" + Usermods[Row].Files[i].FilePath);
                                 // Entries resolving outside the game directory are logged and left
                                 // on disk.
                                 if (!IsInsideDirectory(Database.p2Database.Usersettings.Gamedirectory, modFile))
                                 {
-                                    Log.PrintMod("[MOD]Skip Mod File outside Game Directory: " + Usermods[Row].Files[i2].FilePath, Usermods[Row].Name);
+                                    Log.PrintMod("[MOD]Skip Mod File outside Game Directory: " + Usermods[Row].Files[i].FilePath, Usermods[Row].Name);
                                     continue;
                                 }
                                 if (File.Exists(modFile))
                                 {
                                     File.Delete(modFile);
-                                    Log.PrintMod("[MOD]Remove Mod File: " + Usermods[Row].Files[i2].FilePath, Usermods[Row].Name);
+                                    Log.PrintMod("[MOD]Remove Mod File: " + Usermods[Row].Files[i].FilePath, Usermods[Row].Name);
                                 }
                             }
                         }
@@ -86,11 +86,11 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                         answer = MessageBox.Show(string.Format(Properties.Resources._deinstallfailed_, Usermods[Row].Name, ex.Message), Properties.Resources._modmanager_, MessageBoxButton.YesNo, MessageBoxImage.Question);
                         if (answer.Equals(MessageBoxResult.Yes))
                         {
-                            for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
+                            for (int i = 0; i < Database.p2Database.Usermods.Count; i++)
                             {
-                                if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[Row].Name))
+                                if (Database.p2Database.Usermods[i].Name.Equals(Usermods[Row].Name))
                                 {
-                                    Database.p2Database.Usermods.RemoveAt(i2);
+                                    Database.p2Database.Usermods.RemoveAt(i);
                                     Log.PrintMod("[MOD]Failed Remove Mod from List: " + Usermods[Row].Name + " Error: " + ex.Message, Usermods[Row].Name);
                                 }
                             }
@@ -104,11 +104,11 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                     }
                     // Runs after the files are removed, or after a failure the user chose to
                     // remove anyway, so the entry leaves the list even when some files remain.
-                    for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
+                    for (int i = 0; i < Database.p2Database.Usermods.Count; i++)
                     {
-                        if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[Row].Name))
+                        if (Database.p2Database.Usermods[i].Name.Equals(Usermods[Row].Name))
                         {
-                            Database.p2Database.Usermods.RemoveAt(i2);
+                            Database.p2Database.Usermods.RemoveAt(i);
                             Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[Row].Name, Usermods[Row].Name);
                         }
                     }
@@ -126,11 +126,11 @@ namespace ObroNo.Uplauncher.MVVM.ViewModel
                 {// Deinstall only Mod
                     try
                     {
-                        for (int i2 = 0; i2 < Database.p2Database.Usermods.Count; i2++)
+                        for (int i = 0; i < Database.p2Database.Usermods.Count; i++)
                         {
-                            if (Database.p2Database.Usermods[i2].Name.Equals(Usermods[Row].Name))
+                            if (Database.p2Database.Usermods[i].Name.Equals(Usermods[Row].Name))
                             {
-                                Database.p2Database.Usermods.Remove(Database.p2Database.Usermods[i2]);
+                                Database.p2Database.Usermods.Remove(Database.p2Database.Usermods[i]);
                                 Log.PrintMod("[MOD]Remove Mod from List: " + Usermods[Row].Name, Usermods[Row].Name);
                             }
                         }
